@@ -232,7 +232,7 @@ public class MainMenu : MonoBehaviour {
             bool isFound = false;
             int index;
             AircraftInfoC aircraftToPick = null;
-            SceneryInfoC sceneryToPick = null;
+            SceneryInfo sceneryToPick = null;
 
             // Loops until an owned aircraft is drawn. If none is purchased, or the array is empty,
             // this never ends.
@@ -252,7 +252,7 @@ public class MainMenu : MonoBehaviour {
             // Follows the same rule as the aircraft loop. It hangs if no scenery is purchased.
             while (!isFound){
                 index = (int)(Random.Range(1f, scenery.Length+1f)-1f);
-                sceneryToPick = (SceneryInfoC)scenery[index].GetComponent("SceneryInfoC");
+                sceneryToPick = (SceneryInfo)scenery[index].GetComponent("SceneryInfo");
                 if (sceneryToPick.purchased){
                     settings.setScenery(index);
                     isFound=true;

@@ -53,7 +53,7 @@ public class MenuSelectScenery : MonoBehaviour
 	public ImageDisplayScenery imageDisp;
 	public SwipeControl imageSwipe;
 	private float posSelector;
-	public SceneryInfoC sceneryCompTemp;
+	public SceneryInfo sceneryCompTemp;
 	public GUIStyle labelStyle;
 	public GUIStyle labelStyleCustomTOP;
 	public GUIStyle labelStyleCustomBOTTOM;
@@ -119,7 +119,7 @@ public class MenuSelectScenery : MonoBehaviour
 		sizeTexture = btnBackSmallTexture.width * sizeDifference;
 		for (int i = 0; i < sceneries.Length; i++)
 		{
-			sceneryCompTemp = (SceneryInfoC)(sceneries[i].GetComponent("SceneryInfoC"));
+			sceneryCompTemp = (SceneryInfo)(sceneries[i].GetComponent("SceneryInfo"));
 			sceneryCompTemp.posSelector = (int)(Screen.width / 2 - sunnyTexture.width * sizeDifference * difference / 2);
 			sceneryCompTemp.weatherIndex = 1;
 		}
@@ -154,7 +154,7 @@ public class MenuSelectScenery : MonoBehaviour
 		// last change.
 		if (!(markTimer <= 4))
 		{
-			SceneryInfoC sceneryComp = ((SceneryInfoC)(sceneries[sceneryIndex].GetComponent("SceneryInfoC")));
+			SceneryInfo sceneryComp = ((SceneryInfo)(sceneries[sceneryIndex].GetComponent("SceneryInfo")));
 			markTimerPrevious = Time.time;
 			counter++;
 			// The wrap uses the current scenery's image count, but the same counter indexes every
@@ -168,7 +168,7 @@ public class MenuSelectScenery : MonoBehaviour
 			Texture2D[] imageTemp = new Texture2D[sceneries.Length];
 			for (int i = 0; i < sceneries.Length; i++)
 			{
-				SceneryInfoC scComp = ((SceneryInfoC)(sceneries[i].GetComponent("SceneryInfoC")));
+				SceneryInfo scComp = ((SceneryInfo)(sceneries[i].GetComponent("SceneryInfo")));
 				imageTemp[i] = (Texture2D)scComp.sceneryTextures[counter];
 			}
 			imageDisp.NewBackgroundMulti(imageTemp);
@@ -261,7 +261,7 @@ public class MenuSelectScenery : MonoBehaviour
 		float rel = 0.397f;
 		float relClouds = 0.46f;
 		float relSun = 0.524f;
-		SceneryInfoC comp;
+		SceneryInfo comp;
 		
 		// The fade alpha tints every GUI element drawn below, so buttons fade with the screen.
 		float alpha = alphaValue;
@@ -304,7 +304,7 @@ public class MenuSelectScenery : MonoBehaviour
 				}
 				
 			// Fetched each GUI pass so text, purchase state and selector follow the current index.
-			comp = (SceneryInfoC)(sceneries[sceneryIndex].GetComponent("SceneryInfoC"));
+			comp = (SceneryInfo)(sceneries[sceneryIndex].GetComponent("SceneryInfo"));
 			// The three weather buttons are invisible hit areas over rows at 0.397, 0.46 and 0.524
 			// of screen height; valY moves the drawn selector to the chosen row.
 			if (GUI.Button(new Rect(Screen.width / 2 + (weatherSelector.width * sizeDifference * valX) - (weatherSelector.width * sizeDifference * 3 / 2), Screen.height * rel - (weatherSelector.height * sizeDifference / 2), weatherSelector.width * sizeDifference * difference * 4, weatherSelector.height * sizeDifference * 2), blankTexture, labelStyleWhite))

@@ -6,6 +6,8 @@ public class SceneryInfo : MonoBehaviour {
 	public Texture[] sceneryTextures;
 	public Texture[] weatherTextures;
 	public Texture infoTableTexture;
+	public string text;
+	public string sceneryName;
 	public int weatherIndex=1;
 	public int posSelector;
 	

@@ -148,3 +148,6 @@ public class SmallRadar : MonoBehaviour {
             mapCenter = mapCenterCustom;
     }
 }
+
+/// <summary>Where on the screen the small radar is drawn; custom uses mapCenterCustom.</summary>
+public enum radarLocationValues { topLeft, topCenter, topRight, middleLeft, middleCenter, middleRight, bottomLeft, bottomCenter, bottomRight, custom }

@@ -340,3 +340,11 @@ public class ModifiedJoystick : MonoBehaviour
 
     public virtual void Main () {}
 }
+
+/// <summary>The box the joystick's thumb may be dragged within, in screen pixels.</summary>
+[Serializable]
+public class ModifiedBoundary
+{
+    public Vector2 min = Vector2.zero;
+    public Vector2 max = Vector2.zero;
+}

@@ -1,0 +1,94 @@
+using UnityEngine;
+
+/// <summary>
+/// The aircraft menu's picture strip, beside ImageDisplayScenery on the scenery menu. The swipe
+/// control steps through the aircraft; the rounded swipe value is the menu's aircraftIndex, and the
+/// picture shown is that aircraft's first livery until a livery swatch calls NewBackground, which
+/// cross-fades from the previous picture (oldText) to the new one.
+/// </summary>
+[System.Serializable]
+public class ImageDisplay : MonoBehaviour {
+    // MAIN COMPONENTS
+        public float myHeight = 1.45f;
+        public float magicalValue = 1.2f;
+        private float sizeDifference;
+        private float offset;
+        public SwipeControl swipeCtrl;
+        private Rect imgRect;
+        private Vector3 matrixPosition = Vector3.zero;
+        private Matrix4x4 matrix;
+    //AIRCRAFT MENU
+        public MenuSelectAircraft menuInfo;
+    public Texture2D textureBackground;
+    public Texture2D previousBackground;
+    public float crossfadeDuration = 0.5f;
+    public float crossfadeEnd = 0;
+    public bool fading = false;
+    public Texture2D oldText;
+    private int shownAircraft = -1;
+
+	public void Awake(){
+        menuInfo = (MenuSelectAircraft)GetComponent("MenuSelectAircraft");
+        if (!swipeCtrl) swipeCtrl = (SwipeControl)gameObject.GetComponent("SwipeControl");
+        Texture first = picture(0);
+        sizeDifference = Screen.height / 1600f;
+        imgRect = new Rect(first.width * sizeDifference * -0.5f * magicalValue, first.height * sizeDifference * myHeight * -0.5f * magicalValue, first.width * sizeDifference * magicalValue, first.height * sizeDifference * magicalValue);
+        swipeCtrl.partWidth = first.width * sizeDifference;
+        swipeCtrl.maxValue = menuInfo.aircraft.Length - 1;
+        swipeCtrl.SetMouseRect(imgRect);
+        swipeCtrl.CalculateEdgeRectsFromMouseRect(imgRect);
+        swipeCtrl.Setup(); // must be called after setting maxValue,mouseRect,partWidth
+        // 0,0 is the centre of the screen
+        matrixPosition.x = Mathf.Round(Screen.width * .5f);
+        matrixPosition.y = Mathf.Round(Screen.height * .5f);
+        matrix = Matrix4x4.TRS(matrixPosition, Quaternion.identity, Vector3.one);
+	}
+
+    /// <summary>The first livery picture of aircraft i.</summary>
+    private Texture picture(int i){
+        AircraftInfoC info = (AircraftInfoC)menuInfo.aircraft[i].GetComponent("AircraftInfoC");
+        return info.aircraftTextures[0];
+    }
+
+    public void NewBackground(object newTex){
+        previousBackground = oldText;
+        textureBackground = (Texture2D)newTex;
+        crossfadeEnd = Time.time+crossfadeDuration;
+        fading=true;
+    }
+
+	public void OnGUI(){
+		GUI.depth = 100;
+		swipeCtrl.matrix = matrix;
+		GUI.matrix = matrix;
+
+		int index = (int)Mathf.Clamp(Mathf.Round(swipeCtrl.smoothValue), 0, menuInfo.aircraft.Length - 1);
+		// Another aircraft shows its own first livery again.
+		if (index != shownAircraft){
+			shownAircraft = index;
+			textureBackground = null;
+			fading = false;
+		}
+		menuInfo.aircraftIndex = index;
+		offset = swipeCtrl.smoothValue - index;
+		Rect rect = new Rect(imgRect.x - (offset * imgRect.width), imgRect.y, imgRect.width, imgRect.height);
+		Texture current = textureBackground ? textureBackground : picture(index);
+
+		Color col = GUI.color;
+		if (fading){
+			if (crossfadeEnd > Time.time){
+				float alpha = 1f - ((crossfadeEnd - Time.time) / crossfadeDuration);
+				if (previousBackground != null){
+					GUI.color = new Color(1, 1, 1, 1 - alpha);
+					GUI.DrawTexture(rect, previousBackground, ScaleMode.StretchToFill);
+				}
+				GUI.color = new Color(1, 1, 1, alpha);
+			}
+			else {
+				fading = false;
+			}
+		}
+		GUI.DrawTexture(rect, current, ScaleMode.StretchToFill);
+		GUI.color = col;
+	}
+}
