@@ -29,7 +29,9 @@ namespace UnityEngine
         static readonly Dictionary<string, Object> prefabs = new Dictionary<string, Object>();
         static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
         static readonly List<CoroutineState> coroutines = new List<CoroutineState>();
-        static int pendingLevel = -1, createdCount;
+        static int pendingLevel = -1, createdCount, asyncFrames;
+        /// <summary>How many frames an asynchronous level load takes to finish.</summary>
+        public const int AsyncLoadFrames = 25;
         static AsyncOperation pendingAsync;
         internal static List<GuiRecord> gui = new List<GuiRecord>();
 
@@ -80,7 +82,10 @@ namespace UnityEngine
             if (levels.TryGetValue(index, out build)) build();
             if (LevelLoaded != null) LevelLoaded(index);
         }
-        internal static void RequestLevel(int index, AsyncOperation op) { pendingLevel = index; pendingAsync = op; }
+        internal static void RequestLevel(int index, AsyncOperation op)
+        {
+            pendingLevel = index; pendingAsync = op; asyncFrames = op == null ? 0 : AsyncLoadFrames;
+        }
 
         internal static void Register(GameObject go) { go.order = createdCount++; scene.Add(go); }
         internal static List<GameObject> SceneObjects() { return scene.ToList(); }
@@ -92,7 +97,8 @@ namespace UnityEngine
         public static void Step()
         {
             Frame++;
-            if (pendingLevel >= 0)
+            if (pendingAsync != null && asyncFrames > 0) pendingAsync.progress = 1f - (float)--asyncFrames / AsyncLoadFrames;
+            if (pendingLevel >= 0 && asyncFrames <= 0)
             {
                 int level = pendingLevel; AsyncOperation op = pendingAsync;
                 pendingLevel = -1; pendingAsync = null;
