@@ -146,7 +146,8 @@ public static partial class Levels
         st.sceneryNumber = s;
         st.baseTextures = Texs("ground" + s + "_", 4);
         st.objectTextures = Texs("rock" + s + "_", 3);
-        st.extraTextures = Texs("field" + s + "_", 3);
+        // a field cell redraws until it differs from all four neighbours: five textures always leave one
+        st.extraTextures = Texs("field" + s + "_", 5);
         st.smallObjects = new GameObject[5];
         for (int i = 0; i < 5; i++)
         {

@@ -43,12 +43,14 @@ public static partial class Levels
         }
     }
 
-    /// <summary>A blank placeholder: backgrounds and masks are screen-sized, the rest button-sized.</summary>
+    /// <summary>A blank placeholder: backgrounds and masks are screen-sized, boxes large, selectors small, the rest button-sized.</summary>
     public static Texture2D Tex(string name)
     {
         string n = name.ToLowerInvariant();
         if (n.Contains("background") || n.Contains("backgrd") || n.Contains("mask") || n.Contains("shade"))
             return new Texture2D(name, 2048, 1536);
+        if (n.Contains("box")) return new Texture2D(name, 1400, 1000);
+        if (n.Contains("selector") || n.Contains("tick")) return new Texture2D(name, 64, 64);
         return new Texture2D(name, 256, 256);
     }
 

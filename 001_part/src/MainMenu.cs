@@ -104,6 +104,7 @@ public class MainMenu : MonoBehaviour {
             texRes.NewBackground(backgroundTextures[0]);
             CustomizeFlightMenu customizeFlightMenuCtrl = (CustomizeFlightMenu)menuCustomize.GetComponent("CustomizeFlightMenu");
             customizeFlightMenuCtrl.resetViews();
+            customizeFlightMenuCtrl.sceneStarting = true;
         }
     /* Sound off when disabled */
     AudioSource audio = (AudioSource)cam.GetComponent ("AudioSource");

@@ -58,3 +58,22 @@ public class World : IDisposable
         if (File.Exists(PrefsFile)) File.Delete(PrefsFile);
     }
 }
+
+public static class GuiExtensions
+{
+    /// <summary>The buttons a behaviour of type T drew last frame, in call order.</summary>
+    public static System.Collections.Generic.List<GuiRecord> ButtonsOf<T>(this World w, string text = null)
+    {
+        return Host.LastGui.Where(g => g.Kind == "button" && g.Owner is T && (text == null || g.Text == text)).ToList();
+    }
+
+    public static void ClickRecord(this World w, GuiRecord r)
+    {
+        w.ClickAt(r.Rect.x + r.Rect.width / 2, r.Rect.y + r.Rect.height / 2);
+    }
+
+    public static GuiRecord Drawn<T>(this World w, string text)
+    {
+        return Host.LastGui.FirstOrDefault(g => g.Owner is T && g.Text == text);
+    }
+}
