@@ -98,7 +98,7 @@ public static partial class Levels
         config.aircraftRepaints = new Texture[] { Tex(name) };
 
         var anims = Add<AircraftAnimations>(root);
-        anims.engine = engine; anims.aircraftAnim = model; anims.animationSpeed = 2;
+        anims.engine = engine; anims.aircraftAnim = model;
         anims.gearAvailable = config.gearAvailable; anims.flapsAvailable = config.flapsAvailable;
         anims.aircraftSounds = new[] { new AudioClip("gear"), new AudioClip("flaps") };
 
