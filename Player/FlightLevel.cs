@@ -86,6 +86,8 @@ public static partial class Levels
 
         var config = Add<AircraftConfig>(root);
         config.aircraftName = ConfigNames[index];
+        // GameLoader turns the aircraft 180 degrees and then by pivotRot: the flight model starts facing north
+        config.PtrAirData.pivotRot = new Vector3(0, 180, 0);
         config.aircraftCamerasPos = new[] { new Vector3(0.2f, 1.7f, -0.1f), new Vector3(2.8f, 1f, -1.5f), new Vector3(1.7f, 1.2f, 3.8f), new Vector3(-3f, 3.2f, -4.2f), new Vector3(2.2f, 2.7f, 3.1f) };
         config.aircraftCamerasRot = new[] { new Vector3(351, 215, 0), new Vector3(359, 300, 351), new Vector3(351, 215, 0), new Vector3(22, 36, 0), new Vector3(25, 215, 0) };
         config.gearAvailable = index == 0 || index == 2;
@@ -257,10 +259,11 @@ public static partial class Levels
 
         // joysticks, HUD and menus
         GameObject joyLeft = Obj("ModifiedJoystickLEFT");
-        joyLeft.AddComponent<GUITexture>().pixelInset = new Rect(0, 0, 128, 128);
+        // a knob of no size of its own: externalStart then centres the touch zone on the joystick area
+        joyLeft.AddComponent<GUITexture>();
         Add<ModifiedJoystick>(joyLeft);
         GameObject joyRight = Obj("ModifiedJoystickRIGHT");
-        joyRight.AddComponent<GUITexture>().pixelInset = new Rect(0, 0, 128, 128);
+        joyRight.AddComponent<GUITexture>();
         Add<ModifiedJoystick>(joyRight).rightJoystick = true;
 
         GameObject manager = Obj("GameManager");
@@ -288,6 +291,9 @@ public static partial class Levels
         right.AddComponent<AudioSource>();
         var gr = Add<GameMenuRight>(right);
         gr.menuJoystick = joyRight; gr.joyRight = joyRight;
+        // the sliders are laid out from the panel's width: at this size the trim ball starts near neutral
+        gr.RightMenuBack = new Texture2D("RightMenuBack", 420, 1400);
+        gr.ballTexture = new Texture2D("ballTexture", 128, 128);
         gr.flapPosTextures = Texs("flapPos", 3);
         gr.gearPosTextures = Texs("gearPos", 4);
 

@@ -100,6 +100,7 @@ public class Avion : MonoBehaviour
 		public double saitek;
 		public Settings tempSettings;
 		public AircraftConfig pObjAircraftConfig;
+		private AircraftAnimations pAircraftAnimations;
 		public FLIGHTSPECSCONFIG PtrAirData;
 		public float positionFlap;
 		public bool gearUp;
@@ -286,6 +287,7 @@ public class Avion : MonoBehaviour
 			float result;
 			if(!joystickLeft.accelerationEnabled){
 			absJoyLeftPos = new Vector2(joystickLeft.position.x, joystickLeft.position.y); 
+			if (tempSettings != null && tempSettings.invertedPitch) absJoyLeftPos.y = -absJoyLeftPos.y;
 			
 			if(absJoyLeftPos.x <= 0.5f && absJoyLeftPos.x >= -0.5f) //DEADZONE Left joystick
 				absJoyLeftPos.x = 0; 
@@ -296,25 +298,25 @@ public class Avion : MonoBehaviour
 			result = (float)fAleron;	
 			if(absJoyLeftPos.y > 0)
 			{
-				fElevador += 0.005f;	//Up
+				fElevador += 0.005f * joystickLeft.multiplicador;	//Up
 				if(fElevador > 1.0f)	fElevador = 1.0f;
 			}
 			
 			if(absJoyLeftPos.y < 0)
 			{
-				fElevador -= 0.005f;	//Down
+				fElevador -= 0.005f * joystickLeft.multiplicador;	//Down
 				if(fElevador < -1.0f)	fElevador = -1.0f;
 			}
 			
 			if(absJoyLeftPos.x > 0)
 			{
-				fAleron -= 0.002f;	//Right (Slow)
+				fAleron -= 0.002f * joystickLeft.multiplicador;	//Right (Slow)
 				if(fAleron < -1.0f)	fAleron = -1.0f;
 			}
 			
 			if(absJoyLeftPos.x < 0)
 			{		
-				fAleron += 0.002f;	//Left
+				fAleron += 0.002f * joystickLeft.multiplicador;	//Left
 				if(fAleron > 1.0f)	fAleron = 1.0f;
 			}
 			
@@ -341,6 +343,8 @@ public class Avion : MonoBehaviour
 			
 			}
 			else{
+				// The Calibrate button calibrates the left joystick; tilt is read against that pose.
+				calibration = joystickLeft.calibration;
 				dir = Input.acceleration - calibration;
 				
 				if(Input.acceleration.x < calibration.x) 
@@ -355,6 +359,7 @@ public class Avion : MonoBehaviour
 				// Tilt relative to the calibration point is scaled (x·4, z·−6.666) into joystick
 				// units before the same deadzone.
 				absJoyLeftPos = new Vector2(dir.x * 4, dir.z * -6.666f); 
+				if (tempSettings != null && tempSettings.invertedPitch) absJoyLeftPos.y = -absJoyLeftPos.y;
 				
 				if(absJoyLeftPos.x <= 0.5f && absJoyLeftPos.x >= -0.5f) //DEADZONE Left joystick
 					absJoyLeftPos.x = 0; 
@@ -364,25 +369,25 @@ public class Avion : MonoBehaviour
 				
 				if(absJoyLeftPos.y > 0)
 				{
-					fElevador += 0.005f;	//Up
+					fElevador += 0.005f * joystickLeft.multiplicador;	//Up
 					if(fElevador > 1.0f)	fElevador = 1.0f;
 				}
 				
 				if(absJoyLeftPos.y < 0)
 				{
-					fElevador -= 0.005f;	//Down
+					fElevador -= 0.005f * joystickLeft.multiplicador;	//Down
 					if(fElevador < -1.0f)	fElevador = -1.0f;
 				}
 				
 				if(absJoyLeftPos.x > 0)
 				{
-					fAleron -= 0.002f;	//Right (Slow)
+					fAleron -= 0.002f * joystickLeft.multiplicador;	//Right (Slow)
 					if(fAleron < -1.0f)	fAleron = -1.0f;
 				}
 				
 				if(absJoyLeftPos.x < 0)
 				{		
-					fAleron += 0.002f;	//Left
+					fAleron += 0.002f * joystickLeft.multiplicador;	//Left
 					if(fAleron > 1.0f)	fAleron = 1.0f;
 				}
 				
@@ -411,6 +416,8 @@ public class Avion : MonoBehaviour
 				
 			if( absJoyRightPos.y == 0 &&  fThrust != dthrust)
 				fThrust = dthrust;//thrust;
+			// Out of fuel the engine is cut.
+			if (joystickLeft.fuelQuantity <= 0) fThrust = 0;
 		}
 		
 		/*
@@ -1404,7 +1411,13 @@ public class Avion : MonoBehaviour
 
 		public void FixedUpdate()
 		{
-			
+			// Once crashed the aircraft stays where it is.
+			if (joystickRight.crashed) return;
+			// The right menu and the gear set these; the aero model reads them.
+			brakeValue = joystickRight.brakeValue;
+			trimValue = joystickRight.trimValue;
+			positionFlap = joystickRight.flapPosition;
+			gearUp = pAircraftAnimations.upDown;
 			Read_Input_TouchAccel();
 			dtht = Time.fixedDeltaTime;
 			loop = 10;
@@ -1415,6 +1428,11 @@ public class Avion : MonoBehaviour
 			lastVSI = VSI;
 		        // Let Player control the Avitar
 	        	test_model(dtht,loop);
+				// The right menu shows the throttle and rpm, and the propeller turns from them.
+				joystickRight.throttleValue = (int)Mathf.Round((float)fThrust * 100);
+				joystickRight.minRPM = PtrAirData.minRPM;
+				joystickRight.maxRPM = PtrAirData.maxRPM;
+				joystickRight.rpmValue = (int)(PtrAirData.minRPM + rpm * (PtrAirData.maxRPM - PtrAirData.minRPM));
 				float dt = dtht;
 				
 				if (PressP == false)
@@ -1530,6 +1548,7 @@ public class Avion : MonoBehaviour
 			// PtrAirData is shared with AircraftConfig, so Init_model writes change that
 			// component's data.
 			pObjAircraftConfig = (AircraftConfig)gameObject.GetComponent("AircraftConfig");
+			pAircraftAnimations = (AircraftAnimations)gameObject.GetComponent("AircraftAnimations");
             PtrAirData = pObjAircraftConfig.PtrAirData;
 				
 			GameObject tempGameObj = GameObject.Find("GameSettings");
@@ -1541,6 +1560,8 @@ public class Avion : MonoBehaviour
 			
 			if (joyLeft != null) joystickLeft = (ModifiedJoystick) joyLeft.GetComponent("ModifiedJoystick");
 			if (joyRight != null) joystickRight = (ModifiedJoystick) joyRight.GetComponent("ModifiedJoystick");
+			// The sensitivity buttons map 1..4 to 0.5..2.
+			if (tempSettings != null && joystickLeft != null) joystickLeft.multiplicador = tempSettings.controlerSensitivity * 0.5f;
 		}
 		
 		//Main functions: Update is called once per frame

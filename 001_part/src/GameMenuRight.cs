@@ -808,6 +808,8 @@ public class GameMenuRight : MonoBehaviour {
 			if(buttonStates[0]==true && touchingGround == false && noGear == true && noSmoke == false){
 				smokeOn = true;
 			}
+			// In the landing-gear mode up raises the gear.
+			if(buttonStates[0]==true && touchingGround == false && noGear == false) joystickRight.gearMovement = 1;
 				// Brakes also move in the air when there is no gear. Combined with smoke, one push
 				// both turns smoke on and moves the brake ball.
 				if(buttonStates[0]==true && touchingGround == false && noGear == true){
@@ -841,6 +843,7 @@ public class GameMenuRight : MonoBehaviour {
 			if(buttonStates[0]==true && touchingGround == false && noGear == true && noSmoke == false){
 				smokeOn = false;
 			}
+			if(buttonStates[0]==true && touchingGround == false && noGear == false) joystickRight.gearMovement = -1;
 		
 			if(buttonStates[1]==true && aircraftAnim.flapsActivated==false){
 				aircraftAnim.lowerFlaps();

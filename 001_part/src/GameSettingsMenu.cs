@@ -214,8 +214,8 @@ public class GameSettingsMenu : MonoBehaviour {
 		
 		controlerSensitivity = tempSettings.controlerSensitivity;
 			
-		// Only the selector position is restored here. joystickConfig.multiplicador is set only
-		// when a sensitivity button is pressed.
+		// Only the selector position is restored here. joystickConfig.multiplicador takes the saved
+		// sensitivity when the flight starts, and changes when a sensitivity button is pressed.
 		switch(controlerSensitivity){
 			case 1:
 				multiplicadorMagical = -0.376f;

@@ -55,9 +55,9 @@ public class SphereCollector : MonoBehaviour {
 	public virtual void setAircraft(GameObject go){
 		aircraft = go;
 		if(disableAnimation){
-			ArrowAnimation arrow = (ArrowAnimation) arrowUp.GetComponent("ArrowAnimationRot");
+			ArrowAnimationRot arrow = (ArrowAnimationRot) arrowUp.GetComponent("ArrowAnimationRot");
 			arrow.enabled = false;
-			arrow = (ArrowAnimation) arrowDown.GetComponent("ArrowAnimationRot");
+			arrow = (ArrowAnimationRot) arrowDown.GetComponent("ArrowAnimationRot");
 			arrow.enabled = false;
 		}
 	}

@@ -45,6 +45,8 @@ namespace UnityEngine
         /// <summary>Clears the whole engine: objects, levels, prefabs, time, input, prefs.</summary>
         public static void Reset()
         {
+            foreach (GameObject go in scene.ToArray())
+                if (!go.destroyed && go.transform.parent == null) DestroyNow(go);
             scene.Clear(); levels.Clear(); prefabs.Clear(); destroys.Clear(); coroutines.Clear(); gui = new List<GuiRecord>();
             Exceptions.Clear(); Log = null; LevelLoaded = null;
             pendingLevel = -1; pendingAsync = null; Frame = 0; createdCount = 0;

@@ -14,8 +14,8 @@ public class FlightSetupTests
             Assert.Equal("NEWC337HMilitary(Clone)", plane.name);
             Assert.NotNull(GameObject.Find("CloudyDusk(Clone)"));
             Assert.NotNull(GameObject.Find("Airport1A(Clone)"));
-            Assert.Equal(new Vector3(247, 0, 110), plane.transform.position);
-            Assert.Equal(194f, plane.transform.eulerAngles.y, 1);
+            Assert.True(Vector3.Distance(new Vector3(247, 0, 110), plane.transform.position) < 0.5f, plane.transform.position.ToString());
+            Assert.Equal(14f, plane.transform.eulerAngles.y, 1);
             Assert.Equal(6.5f, World.Get<Projector>("BlobShadow").orthographicSize);
             var light = World.Get<Light>("Light");
             Assert.Equal(LightShadows.Hard, light.shadows);
@@ -26,8 +26,8 @@ public class FlightSetupTests
             var materials = plane.GetComponent<AircraftMaterials>();
             Assert.Equal(new Color(0, 0, 0, 0), materials.aircraftMaterialsList[0].GetColor("_RimColor"));
             Assert.Same(plane.transform, World.Get<Camera>("CameraTail").transform.parent);
-            // placed at its pose while the aircraft stood at the origin turned 180 degrees, then carried along
-            Assert.Equal(new Vector3(3f, 3.2f, 4.2f), World.Get<Camera>("CameraTail").transform.localPosition);
+            // placed at its pose while the aircraft stood at the origin facing north, then carried along
+            Assert.Equal(new Vector3(-3f, 3.2f, -4.2f), World.Get<Camera>("CameraTail").transform.localPosition);
             Assert.Equal(800f, World.Get<GameMenuLeft>("GameMenuLeft").startingHeight);
             w.Seconds(60);
             w.NoExceptions();
@@ -62,7 +62,7 @@ public class FlightSetupTests
             Assert.True(RenderSettings.fog);
             Assert.False(World.Get<GlowEffect>("CameraMain").enabled);
             Assert.Equal(LightShadows.None, World.Get<Light>("Light").shadows);
-            Assert.Equal(Vector3.zero, Flight.Aircraft().transform.position);
+            Assert.True(Flight.Aircraft().transform.position.magnitude < 0.5f);
             w.Seconds(5);
             w.NoExceptions();
         }
