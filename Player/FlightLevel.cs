@@ -123,19 +123,19 @@ public static partial class Levels
         return dome;
     }
 
-    /// <summary>An airport; its centre (tag Airport, EnemyAI) lies at offset from the airport's origin.</summary>
+    /// <summary>An airport whose runway and windsock lie at offset from the airport's origin; the windsock
+    /// ("catavientos", tag Airport, EnemyAI) marks where it is.</summary>
     static GameObject BuildAirport(string name, Vector3 offset, bool airportB)
     {
         // airports are instantiated turned 270 degrees about x: local z is world up, local y is world -z
         GameObject airport = Obj(name);
         Vector3 local = new Vector3(offset.x, -offset.z, offset.y);
-        GameObject center = Child(airport, "AirportCenter", local);
-        center.tag = "Airport";
-        Add<EnemyAI>(center).airportB = airportB;
         GameObject runway = Child(airport, "pista", local + new Vector3(0, 0, -0.5f));
         var bc = runway.AddComponent<BoxCollider>();
         bc.size = new Vector3(40, 1500, 1);
-        Child(airport, "catavientos", local + new Vector3(30, 100, 0));
+        GameObject windsock = Child(airport, "catavientos", local + new Vector3(30, 0, 0));
+        windsock.tag = "Airport";
+        Add<EnemyAI>(windsock).airportB = airportB;
         for (int i = 0; i < 2; i++)
             Child(airport, "Trees" + i, local + new Vector3(-60 - 20 * i, 0, 0)).tag = "Hideable";
         return airport;
@@ -294,6 +294,7 @@ public static partial class Levels
         // the sliders are laid out from the panel's width: at this size the trim ball starts near neutral
         gr.RightMenuBack = new Texture2D("RightMenuBack", 420, 1400);
         gr.ballTexture = new Texture2D("ballTexture", 128, 128);
+        gr.buttonTexture = new Texture2D("buttonTexture", 420, 120);   // one row of the panel
         gr.flapPosTextures = Texs("flapPos", 3);
         gr.gearPosTextures = Texs("gearPos", 4);
 
