@@ -338,10 +338,11 @@ namespace UnityEngine
                     if (bodies[a] != null && bodies[a] == bodies[b]) continue;
                     if (Overlap(a, b)) now.Add(new KeyValuePair<Collider, Collider>(a, b));
                 }
-            foreach (var p in now)
-                if (!touching.Contains(p)) { Tell(p.Key.gameObject, "OnTriggerEnter", p.Value); Tell(p.Value.gameObject, "OnTriggerEnter", p.Key); }
+            // pairs that part are told before pairs that meet, so a body that jumps from one trigger to another ends inside
             foreach (var p in touching)
                 if (!now.Contains(p) && p.Key && p.Value) { Tell(p.Key.gameObject, "OnTriggerExit", p.Value); Tell(p.Value.gameObject, "OnTriggerExit", p.Key); }
+            foreach (var p in now)
+                if (!touching.Contains(p)) { Tell(p.Key.gameObject, "OnTriggerEnter", p.Value); Tell(p.Value.gameObject, "OnTriggerEnter", p.Key); }
             touching.Clear();
             foreach (var p in now) touching.Add(p);
         }
