@@ -56,7 +56,11 @@ public static partial class Levels
             "AileronsBankLeft", "AileronsBankRight", "ElevatorUp", "ElevatorDown", "RudderLeft", "RudderRight" })
             animation.AddClip(new AnimationClip(clip, clip == "Gear" || clip == "Flaps" ? 2f : 1f), clip);
         Add<AnimationSlider>(model);
-        if (index == 0) Add<CollisionDetection>(model);
+        if (index == 0)
+        {
+            model.AddComponent<AudioSource>();
+            Add<CollisionDetection>(model).aircraftSounds = new[] { new AudioClip("gearButton") };
+        }
 
         // wheels and airframe parts that touch the world; the aircraft's own box collects mission objects
         foreach (string wheel in new[] { "rueda_der", "rueda_izq", "ruedita" })

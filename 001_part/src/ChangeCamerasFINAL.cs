@@ -63,12 +63,16 @@ public class ChangeCamerasFINAL : SwitchCameras
 
     /// <summary>
     /// The map camera takes the place of the selected camera, and gives it back on the next call.
+    /// The radar drawn over the map comes and goes with it.
     /// </summary>
     public virtual void toggleMapCam()
     {
         mapCameraActive = !mapCameraActive;
         mapCamera.enabled = mapCameraActive;
         cameras[selectedCamera].enabled = !mapCameraActive;
+        Radar radar = (Radar)mapCamera.GetComponent("Radar");
+        if (radar != null)
+            radar.toggleRadar();
     }
 
     /// <summary>
