@@ -60,12 +60,11 @@ public static class Program
         {
             case "frames": Frames(int.Parse(w[1])); break;
             case "seconds": Frames((int)Math.Round(F(w[1]) / Time.deltaTime)); break;
-            case "click": Input.HostClick(F(w[1]), F(w[2])); Host.Step(); break;
+            case "click": Input.HostClick(F(w[1]), F(w[2])); break;
             case "drag": Drag(F(w[1]), F(w[2]), F(w[3]), F(w[4])); break;
             case "touch":
                 var phase = (TouchPhase)Enum.Parse(typeof(TouchPhase), w[4], true);
                 Input.HostTouch(int.Parse(w[1]), F(w[2]), F(w[3]), phase);
-                Host.Step();
                 break;
             case "key": Input.HostSetKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true), w[2] == "down"); break;
             case "tilt": Input.HostTilt(new Vector3(F(w[1]), F(w[2]), F(w[3]))); break;

@@ -29,12 +29,11 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool mute, loop, playOnAwake;
-        public float volume = 1f, pitch = 1f, dopplerLevel = 1f;
+        public bool mute;
+        public float dopplerLevel = 1f;
         public bool isPlaying;
         public AudioClip lastOneShot;
         public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
         public void PlayOneShot(AudioClip c) { lastOneShot = c; }
         public void PlayOneShot(AudioClip c, float volumeScale) { lastOneShot = c; }
     }
@@ -49,13 +48,10 @@ namespace UnityEngine
         public readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         public readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
         public Material(string name) { this.name = name; }
-        public Material(Material source) { name = source.name; color = source.color; mainTexture = source.mainTexture; }
         public void SetColor(string property, Color c) { colors[property] = c; if (property == "_Color") color = c; }
         public Color GetColor(string property) { Color c; return colors.TryGetValue(property, out c) ? c : (property == "_Color" ? color : Color.white); }
         public void SetFloat(string property, float f) { floats[property] = f; }
-        public float GetFloat(string property) { float f; return floats.TryGetValue(property, out f) ? f : 0f; }
         public void SetTexture(string property, Texture t) { textures[property] = t; if (property == "_MainTex") mainTexture = t; }
-        public Texture GetTexture(string property) { Texture t; return textures.TryGetValue(property, out t) ? t : null; }
     }
 
     public class Renderer : Component
@@ -70,43 +66,24 @@ namespace UnityEngine
         public Material material { get { return sharedMaterial; } set { sharedMaterial = value; } }
         public Material[] materials { get { return sharedMaterials; } set { sharedMaterials = value; } }
     }
-    public class MeshRenderer : Renderer { }
-
-    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
-
     public class Camera : Behaviour
     {
-        public float depth, fieldOfView = 60f, orthographicSize = 5f, nearClipPlane = 0.3f, farClipPlane = 1000f;
-        public bool orthographic;
-        public Color backgroundColor = Color.black;
-        public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
-        public static Camera main
-        {
-            get
-            {
-                foreach (Object o in FindObjectsOfType(typeof(Camera)))
-                    if (((Camera)o).CompareTag("MainCamera") && ((Camera)o).enabled) return (Camera)o;
-                return null;
-            }
-        }
+        public float depth, orthographicSize = 5f;
     }
 
     public enum LightShadows { None, Hard, Soft }
-    public enum LightType { Spot, Directional, Point }
 
     public class Light : Behaviour
     {
-        public float intensity = 1f, range = 10f, shadowStrength = 1f;
+        public float intensity = 1f;
         public Color color = Color.white;
         public LightShadows shadows;
-        public LightType type = LightType.Directional;
     }
 
     public class Projector : Behaviour
     {
         public Material material;
-        public float orthographicSize = 10f, fieldOfView = 60f, nearClipPlane = 0.1f, farClipPlane = 100f, aspectRatio = 1f;
-        public bool orthographic;
+        public float orthographicSize = 10f;
     }
 
     public class GUIElement : Behaviour { }
@@ -118,29 +95,16 @@ namespace UnityEngine
         public Rect pixelInset;
     }
 
-    public enum FogMode { Linear = 1, Exponential = 2, ExponentialSquared = 3 }
-
     public static class RenderSettings
     {
         public static bool fog;
         public static Color fogColor, ambientLight;
-        public static float fogDensity, fogStartDistance, fogEndDistance;
-        public static FogMode fogMode;
-        public static Material skybox;
-        internal static void Reset()
-        {
-            fog = false; fogColor = Color.gray; ambientLight = Color.gray; fogDensity = 0.01f;
-            fogStartDistance = 0; fogEndDistance = 300; fogMode = FogMode.ExponentialSquared; skybox = null;
-        }
+        internal static void Reset() { fog = false; fogColor = Color.gray; ambientLight = Color.gray; }
     }
-
-    public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
 
     public class AnimationClip : Object
     {
         public float length;
-        public WrapMode wrapMode;
         public AnimationClip(string name, float length) { this.name = name; this.length = length; }
     }
 
@@ -149,9 +113,7 @@ namespace UnityEngine
         public string name;
         public AnimationClip clip;
         public bool enabled;
-        public float time, speed = 1f, weight = 1f;
-        public WrapMode wrapMode;
-        public int layer;
+        public float time, speed = 1f;
         public float length { get { return clip != null ? clip.length : 0f; } }
         public float normalizedTime
         {
@@ -161,42 +123,23 @@ namespace UnityEngine
     }
 
     /// <summary>Named states with a length; Blend and Play enable one, Stop disables and rewinds.</summary>
-    public class Animation : Behaviour, IEnumerable
+    public class Animation : Behaviour
     {
-        public AnimationClip clip;
-        public WrapMode wrapMode;
-        public bool playAutomatically = true;
         public List<AnimationState> states = new List<AnimationState>();
 
+        /// <summary>Host side: gives the animation a named state.</summary>
         public void AddClip(AnimationClip c, string newName)
         {
             states.RemoveAll(s => s.name == newName);
-            states.Add(new AnimationState { name = newName, clip = c, wrapMode = c.wrapMode });
-            if (clip == null) clip = c;
+            states.Add(new AnimationState { name = newName, clip = c });
         }
         public AnimationState this[string stateName] { get { return states.Find(s => s.name == stateName); } }
-        public IEnumerator GetEnumerator() { return states.GetEnumerator(); }
-        public int GetClipCount() { return states.Count; }
 
-        public bool isPlaying { get { return states.Exists(s => s.enabled); } }
-        public bool IsPlaying(string stateName) { AnimationState s = this[stateName]; return s != null && s.enabled; }
-        public bool Play() { return clip != null && Play(clip.name); }
-        public bool Play(string stateName)
+        public void Blend(string stateName)
         {
             AnimationState st = this[stateName];
-            if (st == null) return false;
-            foreach (AnimationState s in states) if (s != st && s.layer == st.layer) { s.enabled = false; s.time = 0; }
-            st.enabled = true; st.weight = 1f;
-            return true;
+            if (st != null) st.enabled = true;
         }
-        public void Blend(string stateName) { Blend(stateName, 1f); }
-        public void Blend(string stateName, float targetWeight)
-        {
-            AnimationState st = this[stateName];
-            if (st != null) { st.enabled = true; st.weight = targetWeight; }
-        }
-        public void CrossFade(string stateName) { Play(stateName); }
-        public void Stop() { foreach (AnimationState s in states) { s.enabled = false; s.time = 0; } }
         public void Stop(string stateName)
         {
             AnimationState st = this[stateName];
@@ -215,14 +158,12 @@ namespace UnityEngine
     }
 
     public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
-    public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
 
     public class Rigidbody : Component
     {
-        public float mass = 1f, drag, angularDrag = 0.05f;
-        public bool useGravity = true, isKinematic, freezeRotation;
+        public float mass = 1f;
+        public bool useGravity = true, isKinematic;
         public Vector3 velocity, angularVelocity;
-        public RigidbodyInterpolation interpolation;
         internal Vector3 lastPosition;
         internal bool stepped;
 
@@ -230,10 +171,6 @@ namespace UnityEngine
         public void AddForce(Vector3 f, ForceMode mode) { if (!isKinematic) velocity += Change(f, mode); }
         public void AddTorque(Vector3 t) { AddTorque(t, ForceMode.Force); }
         public void AddTorque(Vector3 t, ForceMode mode) { if (!isKinematic) angularVelocity += Change(t, mode); }
-        public void AddRelativeForce(Vector3 f) { AddForce(transform.TransformDirection(f)); }
-        public void AddRelativeForce(Vector3 f, ForceMode mode) { AddForce(transform.TransformDirection(f), mode); }
-        public void AddRelativeTorque(Vector3 t) { AddTorque(transform.TransformDirection(t)); }
-        public void AddRelativeTorque(Vector3 t, ForceMode mode) { AddTorque(transform.TransformDirection(t), mode); }
 
         Vector3 Change(Vector3 v, ForceMode mode)
         {
@@ -256,11 +193,9 @@ namespace UnityEngine
             else
             {
                 if (useGravity) velocity += new Vector3(0, -9.81f, 0) * dt;
-                velocity *= Mathf.Clamp01(1f - drag * dt);
-                angularVelocity *= Mathf.Clamp01(1f - angularDrag * dt);
                 transform.position = transform.position + velocity * dt;
                 float w = angularVelocity.magnitude;
-                if (w > 1e-6f && !freezeRotation)
+                if (w > 1e-6f)
                     transform.rotation = Quaternion.AngleAxis(w * dt * Mathf.Rad2Deg, angularVelocity / w) * transform.rotation;
             }
             lastPosition = transform.position;
@@ -313,7 +248,6 @@ namespace UnityEngine
         }
     }
 
-    public class MeshCollider : Collider { }
 
     /// <summary>The physics step: rigidbodies move, then trigger pairs are found and told.</summary>
     internal static class Physics

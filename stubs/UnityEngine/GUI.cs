@@ -6,35 +6,16 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-
-    [Serializable]
-    public class GUIStyleState
-    {
-        public Texture2D background;
-        public Color textColor = Color.black;
-    }
-
     [Serializable]
     public class GUIStyle
     {
         public string name = "";
         public int fontSize;
         public Vector2 contentOffset;
-        public TextAnchor alignment;
-        public bool wordWrap;
-        public GUIStyleState normal = new GUIStyleState();
-        public GUIStyle() { }
-        public GUIStyle(GUIStyle other) { name = other.name; fontSize = other.fontSize; contentOffset = other.contentOffset; alignment = other.alignment; wordWrap = other.wordWrap; normal = other.normal; }
     }
 
     public class GUIContent
     {
-        public string text;
-        public Texture image;
-        public GUIContent() { }
-        public GUIContent(string text) { this.text = text; }
-        public GUIContent(Texture image) { this.image = image; }
         public static GUIContent none { get { return new GUIContent(); } }
     }
 
@@ -52,14 +33,13 @@ namespace UnityEngine
         public static Color color = Color.white;
         public static int depth;
         public static Matrix4x4 matrix = Matrix4x4.identity;
-        public static bool enabled = true;
         static MonoBehaviour owner;
         static bool clickUsed;
 
         internal static void BeginFrame() { clickUsed = false; }
         internal static void BeginBehaviour(MonoBehaviour mb)
         {
-            owner = mb; color = Color.white; matrix = Matrix4x4.identity; depth = mb.guiDepth; enabled = true;
+            owner = mb; color = Color.white; matrix = Matrix4x4.identity; depth = mb.guiDepth;
         }
 
         static Rect Transformed(Rect r)
@@ -82,19 +62,17 @@ namespace UnityEngine
         }
 
         static string Name(Texture t) { return t == null ? "" : "[" + t.name + "]"; }
-        static string Name(GUIContent c) { return c == null ? "" : c.text ?? Name(c.image); }
 
         public static void Label(Rect r, string text) { Record("label", r, text); }
         public static void Label(Rect r, string text, GUIStyle style) { Record("label", r, text); }
         public static void Label(Rect r, Texture image) { Record("label", r, Name(image)); }
         public static void Label(Rect r, Texture image, GUIStyle style) { Record("label", r, Name(image)); }
-        public static void Label(Rect r, GUIContent content, GUIStyle style) { Record("label", r, Name(content)); }
 
         public static void Box(Rect r, string text) { Record("box", r, text); }
         public static void Box(Rect r, string text, GUIStyle style) { Record("box", r, text); }
         public static void Box(Rect r, Texture image) { Record("box", r, Name(image)); }
         public static void Box(Rect r, Texture image, GUIStyle style) { Record("box", r, Name(image)); }
-        public static void Box(Rect r, GUIContent content, GUIStyle style) { Record("box", r, Name(content)); }
+        public static void Box(Rect r, GUIContent content, GUIStyle style) { Record("box", r, ""); }
 
         public static void DrawTexture(Rect r, Texture image) { Record("texture", r, Name(image)); }
         public static void DrawTexture(Rect r, Texture image, ScaleMode mode) { Record("texture", r, Name(image)); }
@@ -104,7 +82,7 @@ namespace UnityEngine
         static bool Press(Rect r, string text)
         {
             Rect t = Record("button", r, text);
-            if (!enabled || clickUsed || !Input.ClickThisFrame || !t.Contains(Input.ClickPoint)) return false;
+            if (clickUsed || !Input.ClickThisFrame || !t.Contains(Input.ClickPoint)) return false;
             clickUsed = true;
             return true;
         }
@@ -112,6 +90,5 @@ namespace UnityEngine
         public static bool Button(Rect r, string text, GUIStyle style) { return Press(r, text); }
         public static bool Button(Rect r, Texture image) { return Press(r, Name(image)); }
         public static bool Button(Rect r, Texture image, GUIStyle style) { return Press(r, Name(image)); }
-        public static bool Button(Rect r, GUIContent content, GUIStyle style) { return Press(r, Name(content)); }
     }
 }

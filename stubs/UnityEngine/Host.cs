@@ -27,7 +27,7 @@ namespace UnityEngine
         static readonly List<GameObject> scene = new List<GameObject>();
         static readonly Dictionary<int, Action> levels = new Dictionary<int, Action>();
         static readonly Dictionary<string, Object> prefabs = new Dictionary<string, Object>();
-        static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
+        static readonly List<Object> destroys = new List<Object>();
         static readonly List<CoroutineState> coroutines = new List<CoroutineState>();
         static int pendingLevel = -1, createdCount, asyncFrames;
         /// <summary>How many frames an asynchronous level load takes to finish.</summary>
@@ -171,21 +171,17 @@ namespace UnityEngine
             }
         }
 
-        internal static void ScheduleDestroy(Object obj, float delay)
-        {
-            if (ReferenceEquals(obj, null)) return;
-            destroys.Add(new KeyValuePair<Object, float>(obj, Time.time + delay));
-        }
+        internal static void ScheduleDestroy(Object obj) { if (!ReferenceEquals(obj, null)) destroys.Add(obj); }
 
+        /// <summary>Objects destroyed during the frame go at its end.</summary>
         static void RunDestroys()
         {
-            foreach (var d in destroys.ToArray())
+            foreach (Object d in destroys.ToArray())
             {
-                if (d.Value > Time.time + 1e-4f) continue;
                 destroys.Remove(d);
-                if (d.Key.destroyed) continue;
-                if (d.Key is GameObject) DestroyNow((GameObject)d.Key);
-                else DestroyComponent((Component)d.Key);
+                if (d.destroyed) continue;
+                if (d is GameObject) DestroyNow((GameObject)d);
+                else DestroyComponent((Component)d);
             }
         }
 
@@ -217,14 +213,13 @@ namespace UnityEngine
             public IEnumerator Routine;
             public object Wait;
             public float Until;
-            public Coroutine Handle;
         }
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var state = new CoroutineState { Owner = owner, Routine = routine, Handle = new Coroutine() };
+            var state = new CoroutineState { Owner = owner, Routine = routine };
             if (Advance(state)) coroutines.Add(state);
-            return state.Handle;
+            return new Coroutine();
         }
 
         static bool Advance(CoroutineState s)
@@ -232,7 +227,7 @@ namespace UnityEngine
             bool more;
             try { more = s.Routine.MoveNext(); }
             catch (Exception e) { Report(e); more = false; }
-            if (!more) { s.Handle.done = true; return false; }
+            if (!more) return false;
             s.Wait = s.Routine.Current;
             var w = s.Wait as WaitForSeconds;
             if (w != null) s.Until = Time.time + w.seconds;
@@ -246,7 +241,6 @@ namespace UnityEngine
                 if (s.Owner.destroyed || !s.Owner.gameObject.activeInHierarchy) { coroutines.Remove(s); continue; }
                 if (s.Wait is WaitForSeconds && Time.time + 1e-4f < s.Until) continue;
                 if (s.Wait is AsyncOperation && !((AsyncOperation)s.Wait).isDone) continue;
-                if (s.Wait is Coroutine && !((Coroutine)s.Wait).done) continue;
                 if (!Advance(s)) coroutines.Remove(s);
             }
         }
@@ -345,7 +339,7 @@ namespace UnityEngine
         static GameObject CloneTree(Transform src, Transform parent, Dictionary<Object, Object> map)
         {
             var go = new GameObject(src.gameObject.name);
-            go.tag = src.gameObject.tag; go.layer = src.gameObject.layer; go.activeFlag = src.gameObject.activeFlag;
+            go.tag = src.gameObject.tag; go.activeFlag = src.gameObject.activeFlag;
             map[src.gameObject] = go; map[src] = go.transform;
             if (parent != null) go.transform.SetParent(parent, false);
             go.transform.localPosition = src.localPosition;
@@ -379,8 +373,7 @@ namespace UnityEngine
         static bool Serialized(FieldInfo f)
         {
             if (f.IsStatic || f.IsInitOnly || f.IsNotSerialized) return false;
-            if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) return false;
-            return true;
+            return f.IsPublic;
         }
 
         internal static object Copy(object v, Dictionary<Object, Object> map)
@@ -409,10 +402,6 @@ namespace UnityEngine
         }
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
     [AttributeUsage(AttributeTargets.Class)]
@@ -421,7 +410,7 @@ namespace UnityEngine
     public sealed class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 
     public class YieldInstruction { }
-    public sealed class Coroutine : YieldInstruction { internal bool done; }
+    public sealed class Coroutine : YieldInstruction { }
     public sealed class WaitForSeconds : YieldInstruction
     {
         internal float seconds;
@@ -447,7 +436,6 @@ namespace UnityEngine
         static System.Random rng = new System.Random(0);
         static int currentSeed;
         public static int seed { get { return currentSeed; } set { currentSeed = value; rng = new System.Random(value); } }
-        public static float value { get { return (float)rng.NextDouble(); } }
         /// <summary>Both ends included.</summary>
         public static float Range(float min, float max)
         {
@@ -461,7 +449,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Host.Write("log: " + message); }
-        public static void LogWarning(object message) { Host.Write("log: " + message); }
         public static void LogError(object message) { Host.Write("log: " + message); }
     }
 
@@ -494,7 +481,6 @@ namespace UnityEngine
         public static int sleepTimeout { get; set; }
     }
 
-    public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
     /// <summary>Kept in a text file (key, type, value a line), written on every Set.</summary>
     public static class PlayerPrefs
@@ -514,7 +500,6 @@ namespace UnityEngine
                 if (p.Length < 3) continue;
                 string v = Uri.UnescapeDataString(p[2]);
                 if (p[1] == "int") values[p[0]] = int.Parse(v, inv);
-                else if (p[1] == "float") values[p[0]] = float.Parse(v, inv);
                 else values[p[0]] = v;
             }
         }
@@ -526,23 +511,19 @@ namespace UnityEngine
             var lines = new List<string>();
             foreach (var kv in values)
             {
-                string type = kv.Value is int ? "int" : kv.Value is float ? "float" : "string";
-                string v = kv.Value is float ? ((float)kv.Value).ToString("R", inv) : Convert.ToString(kv.Value, inv);
+                string type = kv.Value is int ? "int" : "string";
+                string v = Convert.ToString(kv.Value, inv);
                 lines.Add(kv.Key + "\t" + type + "\t" + Uri.EscapeDataString(v));
             }
             System.IO.File.WriteAllLines(file, lines);
         }
 
         public static void SetInt(string key, int value) { values[key] = value; Save(); }
-        public static void SetFloat(string key, float value) { values[key] = value; Save(); }
         public static void SetString(string key, string value) { values[key] = value; Save(); }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int def) { object v; return values.TryGetValue(key, out v) && v is int ? (int)v : def; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float def) { object v; return values.TryGetValue(key, out v) && v is float ? (float)v : def; }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string def) { object v; return values.TryGetValue(key, out v) && v is string ? (string)v : def; }
         public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteKey(string key) { values.Remove(key); Save(); }
     }
 }

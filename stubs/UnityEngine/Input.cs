@@ -28,7 +28,7 @@ namespace UnityEngine
         static readonly List<Touch> touches = new List<Touch>();
         static readonly List<Touch> pendingTouches = new List<Touch>();
         static Vector3 mouse;
-        static bool mouseHeld, mouseDown, mouseUp, clickPending;
+        static bool mouseHeld, mouseDown, clickPending;
         static Vector2? nextMouse;
         static bool nextHeld;
 
@@ -39,7 +39,6 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) { return keys.Contains(key); }
         public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
 
         internal static bool ClickThisFrame { get; private set; }
         internal static Vector2 ClickPoint { get; private set; }
@@ -47,7 +46,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             keys.Clear(); touches.Clear(); pendingTouches.Clear();
-            mouse = Vector3.zero; mouseHeld = mouseDown = mouseUp = clickPending = false; nextMouse = null; nextHeld = false;
+            mouse = Vector3.zero; mouseHeld = mouseDown = clickPending = false; nextMouse = null; nextHeld = false;
             acceleration = Vector3.zero; ClickThisFrame = false;
         }
 
@@ -92,8 +91,8 @@ namespace UnityEngine
             if (nextMouse.HasValue) mouse = new Vector3(nextMouse.Value.x, Screen.height - nextMouse.Value.y, 0);
             nextMouse = null;
             ClickThisFrame = clickPending;
-            if (clickPending) { mouseDown = !wasHeld; mouseUp = true; mouseHeld = false; clickPending = false; }
-            else { mouseHeld = nextHeld; mouseDown = mouseHeld && !wasHeld; mouseUp = !mouseHeld && wasHeld; }
+            if (clickPending) { mouseDown = !wasHeld; mouseHeld = false; clickPending = false; }
+            else { mouseHeld = nextHeld; mouseDown = mouseHeld && !wasHeld; }
         }
 
         internal static void EndFrame() { ClickThisFrame = false; }

@@ -24,8 +24,7 @@ namespace UnityEngine
         public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
-        public static void Destroy(Object obj) { Host.ScheduleDestroy(obj, 0f); }
-        public static void Destroy(Object obj, float t) { Host.ScheduleDestroy(obj, t); }
+        public static void Destroy(Object obj) { Host.ScheduleDestroy(obj); }
         public static void DontDestroyOnLoad(Object obj)
         {
             GameObject go = obj as GameObject ?? ((Component)obj).gameObject;
@@ -47,12 +46,10 @@ namespace UnityEngine
             for (int i = 0; i < found.Count; i++) a.SetValue(found[i], i);
             return (Object[])a;
         }
-        public static Object FindObjectOfType(Type type) { Object[] a = FindObjectsOfType(type); return a.Length > 0 ? a[0] : null; }
     }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
     public enum Space { World, Self }
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane }
 
     public sealed class GameObject : Object
     {
@@ -60,7 +57,6 @@ namespace UnityEngine
         internal bool keep, isPrefab, activeFlag = true;
         internal int order;
         public string tag = "Untagged";
-        public int layer;
         public Transform transform { get { return (Transform)components[0]; } }
 
         public GameObject() : this("New Game Object") { }
@@ -73,7 +69,6 @@ namespace UnityEngine
             components.Add(t);
             if (register) Host.Register(this);
         }
-        public GameObject(string name, params Type[] types) : this(name) { foreach (Type t in types) AddComponent(t); }
 
         public bool activeSelf { get { return activeFlag; } }
         public bool activeInHierarchy
@@ -123,7 +118,6 @@ namespace UnityEngine
         }
         public T[] GetComponentsInChildren<T>() where T : Component { return (T[])GetComponentsInChildren(typeof(T)); }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
@@ -157,7 +151,6 @@ namespace UnityEngine
             foreach (GameObject go in Host.SceneObjects()) if (go.activeInHierarchy && go.tag == tag) list.Add(go);
             return list.ToArray();
         }
-        public static GameObject FindWithTag(string tag) { GameObject[] a = FindGameObjectsWithTag(tag); return a.Length > 0 ? a[0] : null; }
 
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
         public Animation animation { get { return GetComponent<Animation>(); } }
@@ -183,9 +176,6 @@ namespace UnityEngine
         public Component[] GetComponentsInChildren(Type type) { return go.GetComponentsInChildren(type); }
         public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return go.GetComponentsInChildren(type, includeInactive); }
         public T[] GetComponentsInChildren<T>() where T : Component { return go.GetComponentsInChildren<T>(); }
-        public void SendMessage(string methodName) { go.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
         public AudioSource audio { get { return go.audio; } }
         public Animation animation { get { return go.animation; } }
         public Rigidbody rigidbody { get { return go.rigidbody; } }
@@ -257,8 +247,6 @@ namespace UnityEngine
             if (worldPositionStays) { position = pos; rotation = rot; }
         }
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int i) { return children[i]; }
         public Transform Find(string n)
         {
             Transform t = this;
@@ -279,18 +267,14 @@ namespace UnityEngine
             Vector3 s = lossyScale, l = Quaternion.Inverse(rotation) * (p - position);
             return new Vector3(s.x != 0 ? l.x / s.x : 0, s.y != 0 ? l.y / s.y : 0, s.z != 0 ? l.z / s.z : 0);
         }
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
         public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-        public void Rotate(Vector3 euler) { Rotate(euler, Space.Self); }
         public void Rotate(Vector3 euler, Space relativeTo)
         {
             Quaternion q = Quaternion.Euler(euler);
             if (relativeTo == Space.Self) localRotation = localRot * q;
             else rotation = q * rotation;
         }
-        public void Rotate(Vector3 axis, float angle) { localRotation = localRot * Quaternion.AngleAxis(angle, axis); }
         public void RotateAround(Vector3 point, Vector3 axis, float angle)
         {
             Quaternion q = Quaternion.AngleAxis(angle, axis);
@@ -303,6 +287,5 @@ namespace UnityEngine
             Vector3 d = worldPosition - position;
             if (d.sqrMagnitude > 1e-12f) rotation = Quaternion.LookRotation(d, Vector3.up);
         }
-        public void Translate(Vector3 t) { position = position + rotation * t; }
     }
 }

@@ -102,7 +102,7 @@ public class FlightWorldTests
             Assert.Equal(plane.transform.position.z, dome.transform.position.z, 0);
             // the fly-by camera looks at the aircraft
             Transform flyBy = World.Get<Camera>("CameraFlyBy").transform;
-            Assert.True(Vector3.Dot(flyBy.forward, (plane.transform.position - flyBy.position).normalized) > 0.99f);
+            Assert.True(Vector3.Distance(flyBy.forward, (plane.transform.position - flyBy.position).normalized) < 0.05f);
             w.NoExceptions();
         }
     }
