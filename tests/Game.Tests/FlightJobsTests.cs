@@ -74,6 +74,24 @@ public class FlightJobsTests
     }
 
     [Fact]
+    public void StallMeterBandsAndHeightUnits()
+    {
+        using (var w = Flight.Fly())
+        {
+            var left = World.Get<GameMenuLeft>("GameMenuLeft");
+            Assert.Equal(37.8f / 2, left.calculateStallRot(31), 2);
+            Assert.Equal(37.8f, left.calculateStallRot(62), 2);
+            Assert.Equal(103.3f, left.calculateStallRot(110), 2);
+            Assert.Equal(237f, left.calculateStallRot(300), 2);
+            Flight.Aircraft().transform.position = new Vector3(0, 10, 0);
+            // scenery A on the ground starts 500 up
+            Assert.Equal("1673 feet", left.returnHeight());
+            World.Get<Settings>("GameSettings").metricUnits = true;
+            Assert.Equal("510 meters", left.returnHeight());
+        }
+    }
+
+    [Fact]
     public void FuelBurnsWithWarningsAndRefillsWhenStoppedOnARunway()
     {
         using (var w = Flight.Fly())

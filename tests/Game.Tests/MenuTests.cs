@@ -172,7 +172,7 @@ public class MenuTests
             w.ClickRecord(w.ButtonsOf<MenuSelectAircraft>("[paintJobC185F2]").Single());
             w.Seconds(1);
             Assert.True(w.Shows("[aircraftC185F2]"));
-            Assert.True(w.Shows("The C185F."));
+            Assert.True(w.Shows("The C185F.") && w.Shows("[gaugesTexture]") && w.Shows("[gearTexture]"));
             w.ClickRecord(w.ButtonsOf<MenuSelectAircraft>("[btnArrowRightTexture]").Single());
             w.Seconds(1);
             Assert.Equal(1, menu.aircraftIndex);
