@@ -29,7 +29,7 @@ namespace UnityEngine
         static readonly Dictionary<string, Object> prefabs = new Dictionary<string, Object>();
         static readonly List<Object> destroys = new List<Object>();
         static readonly List<CoroutineState> coroutines = new List<CoroutineState>();
-        static int pendingLevel = -1, createdCount, asyncFrames;
+        static int pendingLevel = -1, asyncFrames;
         /// <summary>How many frames an asynchronous level load takes to finish.</summary>
         public const int AsyncLoadFrames = 25;
         static AsyncOperation pendingAsync;
@@ -39,7 +39,6 @@ namespace UnityEngine
         public static event Action<string> Log;
         public static readonly List<Exception> Exceptions = new List<Exception>();
         public static event Action<int> LevelLoaded;
-        public static int Frame { get; private set; }
         public static IList<GuiRecord> LastGui { get { return gui; } }
 
         /// <summary>Clears the whole engine: objects, levels, prefabs, time, input, prefs.</summary>
@@ -49,7 +48,7 @@ namespace UnityEngine
                 if (!go.destroyed && go.transform.parent == null) DestroyNow(go);
             scene.Clear(); levels.Clear(); prefabs.Clear(); destroys.Clear(); coroutines.Clear(); gui = new List<GuiRecord>();
             Exceptions.Clear(); Log = null; LevelLoaded = null;
-            pendingLevel = -1; pendingAsync = null; Frame = 0; createdCount = 0;
+            pendingLevel = -1; pendingAsync = null;
             Time.time = 0; Application.loadedLevel = 0; Random.seed = 0;
             Input.Reset(); PlayerPrefs.Load(null);
             RenderSettings.Reset();
@@ -68,7 +67,6 @@ namespace UnityEngine
         }
         static void MarkPrefab(Transform t)
         {
-            t.gameObject.isPrefab = true;
             scene.Remove(t.gameObject);
             foreach (Transform c in t.children) MarkPrefab(c);
         }
@@ -89,16 +87,14 @@ namespace UnityEngine
             pendingLevel = index; pendingAsync = op; asyncFrames = op == null ? 0 : AsyncLoadFrames;
         }
 
-        internal static void Register(GameObject go) { go.order = createdCount++; scene.Add(go); }
-        internal static List<GameObject> SceneObjects() { return scene.ToList(); }
-        static List<GameObject> ToList(this List<GameObject> l) { return new List<GameObject>(l); }
+        internal static void Register(GameObject go) { scene.Add(go); }
+        internal static List<GameObject> SceneObjects() { return new List<GameObject>(scene); }
 
         internal static void Write(string line) { if (Log != null) Log(line); }
 
         /// <summary>Runs one frame of 0.02 s.</summary>
         public static void Step()
         {
-            Frame++;
             if (pendingAsync != null && asyncFrames > 0) pendingAsync.progress = 1f - (float)--asyncFrames / AsyncLoadFrames;
             if (pendingLevel >= 0 && asyncFrames <= 0)
             {

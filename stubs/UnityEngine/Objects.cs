@@ -54,8 +54,7 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool keep, isPrefab, activeFlag = true;
-        internal int order;
+        internal bool keep, activeFlag = true;
         public string tag = "Untagged";
         public Transform transform { get { return (Transform)components[0]; } }
 
