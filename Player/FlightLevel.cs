@@ -168,6 +168,7 @@ public static partial class Levels
         }
         st.smallObjectsLOD = st.smallObjects; st.bigObjectsLOD = st.bigObjects;
         st.airports = new[] { BuildAirport("Airport" + s + "A", Vector3.zero, false), BuildAirport("Airport" + s + "B", AirportBOffset, true) };
+        // prefabs only the scenery's fields reach: registered under their own names to keep them out of the scene
         foreach (GameObject g in st.smallObjects) Host.RegisterPrefab("scenery/" + g.name, g);
         foreach (GameObject g in st.bigObjects) Host.RegisterPrefab("scenery/" + g.name, g);
         foreach (GameObject g in st.airports) Host.RegisterPrefab("scenery/" + g.name, g);
