@@ -5,6 +5,7 @@ using System.Collections;
 
 namespace Boo.Lang
 {
+    // the scripts import Boo.Lang and Boo without using anything in them
     internal static class Namespace { }
 }
 
