@@ -131,6 +131,13 @@ public class FlightWorldTests
             Vector3 before = tail.position;
             Program.Drag(640, 300, 740, 300);
             Assert.True(Vector3.Distance(before, tail.position) > 0.5f);
+            // in the cockpit the view turns in place
+            changer.selectCamera(changer.vcCamera);
+            Transform vc = World.Get<Camera>("CameraVC").transform;
+            Vector3 seat = vc.localPosition;
+            Program.Drag(640, 300, 740, 300);
+            Assert.True(World.Get<MouseCameraDrag>("CameraVC").yaw > 10);
+            Assert.Equal(seat, vc.localPosition);
             w.NoExceptions();
         }
     }
