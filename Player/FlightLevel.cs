@@ -78,6 +78,12 @@ public static partial class Levels
             sc.radius = 0.5f; sc.isTrigger = true;
             Add<CollisionTest>(p);
         }
+        // the upper wing sits one level deeper: its part forwards to the hierarchy's root
+        GameObject upperWing = Child(model, "UpperWing", new Vector3(0, 2.5f, 0));
+        GameObject upper = Child(upperWing, "RightWingOuterUpper", new Vector3(5, 0, 0));
+        var uc = upper.AddComponent<SphereCollider>();
+        uc.radius = 0.5f; uc.isTrigger = true;
+        Add<CollisionGreatGrandParent>(upper);
         GameObject box = Child(root, "CollisionBox", new Vector3(0, 2, 0));
         var bc = box.AddComponent<BoxCollider>();
         bc.size = new Vector3(4, 1, 4); bc.isTrigger = true;
