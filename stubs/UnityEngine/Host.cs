@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -113,7 +114,6 @@ namespace UnityEngine
             Animation.StepAll();
             ForEachBehaviour("LateUpdate");
             RunGui();
-            Input.EndFrame();
             RunDestroys();
         }
 
@@ -154,11 +154,9 @@ namespace UnityEngine
             var list = new List<MonoBehaviour>();
             foreach (MonoBehaviour mb in Behaviours())
                 if (mb.started && mb.enabled && mb.gameObject.activeInHierarchy && Messages.Has(mb, "OnGUI")) list.Add(mb);
-            // ascending depth; a stable sort keeps creation order within one depth
-            var sorted = new List<MonoBehaviour>(list);
-            sorted.Sort((a, b) => a.guiDepth != b.guiDepth ? a.guiDepth.CompareTo(b.guiDepth) : list.IndexOf(a).CompareTo(list.IndexOf(b)));
             GUI.BeginFrame();
-            foreach (MonoBehaviour mb in sorted)
+            // ascending depth; OrderBy is stable, so creation order holds within one depth
+            foreach (MonoBehaviour mb in list.OrderBy(b => b.guiDepth))
             {
                 if (mb.destroyed || !mb.enabled || !mb.gameObject.activeInHierarchy) continue;
                 GUI.BeginBehaviour(mb);

@@ -94,7 +94,5 @@ namespace UnityEngine
             if (clickPending) { mouseDown = !wasHeld; mouseHeld = false; clickPending = false; }
             else { mouseHeld = nextHeld; mouseDown = mouseHeld && !wasHeld; }
         }
-
-        internal static void EndFrame() { ClickThisFrame = false; }
     }
 }

@@ -132,9 +132,7 @@ public class MenuTests
     {
         using (var w = new World())
         {
-            Open(w, "[btnCustomizeTexture]", "CustomizeFlightMenu");
-            w.ClickRecord(w.ButtonsOf<CustomizeFlightMenu>("[btnAircraftSelectTexture]").Single());
-            w.Seconds(3);
+            OpenAircraftMenu(w);
             Assert.NotNull(GameObject.Find("MenuSelectAircraft"));
             w.ClickRecord(w.ButtonsOf<MenuSelectAircraft>("[btnBackSmallTexture]").Single());
             w.Seconds(3);
