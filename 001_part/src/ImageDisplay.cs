@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The aircraft menu's picture strip, beside ImageDisplayScenery on the scenery menu. The swipe
 /// control steps through the aircraft; the rounded swipe value is the menu's aircraftIndex, and the
-/// picture shown is that aircraft's first livery until a livery swatch calls NewBackground, which
+/// picture shown is that aircraft in the menu's livery. A livery swatch calls NewBackground, which
 /// cross-fades from the previous picture (oldText) to the new one.
 /// </summary>
 [System.Serializable]
@@ -44,10 +44,10 @@ public class ImageDisplay : MonoBehaviour {
         matrix = Matrix4x4.TRS(matrixPosition, Quaternion.identity, Vector3.one);
 	}
 
-    /// <summary>The first livery picture of aircraft i.</summary>
+    /// <summary>The picture of aircraft i: in the menu's livery when it is the menu's aircraft, else its first.</summary>
     private Texture picture(int i){
         AircraftInfoC info = (AircraftInfoC)menuInfo.aircraft[i].GetComponent("AircraftInfoC");
-        return info.aircraftTextures[0];
+        return info.aircraftTextures[i == menuInfo.aircraftIndex ? menuInfo.paintJobIndex : 0];
     }
 
     public void NewBackground(object newTex){
@@ -63,16 +63,17 @@ public class ImageDisplay : MonoBehaviour {
 		GUI.matrix = matrix;
 
 		int index = (int)Mathf.Clamp(Mathf.Round(swipeCtrl.smoothValue), 0, menuInfo.aircraft.Length - 1);
-		// Another aircraft shows its own first livery again.
+		// Each swipe step is one of the menu's moves, which start the next aircraft on its first livery.
+		while (menuInfo.aircraftIndex > index) menuInfo.moveLeft();
+		while (menuInfo.aircraftIndex < index) menuInfo.moveRight();
+		// Another aircraft ends the cross-fade of the previous one's liveries.
 		if (index != shownAircraft){
 			shownAircraft = index;
-			textureBackground = null;
 			fading = false;
 		}
-		menuInfo.aircraftIndex = index;
 		offset = swipeCtrl.smoothValue - index;
 		Rect rect = new Rect(imgRect.x - (offset * imgRect.width), imgRect.y, imgRect.width, imgRect.height);
-		Texture current = textureBackground ? textureBackground : picture(index);
+		Texture current = picture(index);
 
 		Color col = GUI.color;
 		if (fading){

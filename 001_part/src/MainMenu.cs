@@ -264,8 +264,8 @@ public class MainMenu : MonoBehaviour {
             index = (int) (Random.Range(1f, sceneryToPick.sceneryTextures.Length+1f)-1f);
             settings.setWeather(index);
 
-            // Gives an index of 0 and, rarely, 1.
-            index = (int)(Random.Range(1f,2f)-1f);
+            // Clouds or none, drawn like the picks above: an index of 0 or 1.
+            index = (int)(Random.Range(1f,3f)-1f);
             settings.setClouds(index);
             
             // The livery is drawn from the chosen aircraft's textures. If that array is empty, the

@@ -55,7 +55,7 @@ public class MenuSelectAircraft : MonoBehaviour
 	
 	public int aircraftIndex = 0;
 	
-	private int paintJobIndex = 0;
+	public int paintJobIndex = 0;
 	
 	private Settings tempSettings;
 	
@@ -295,8 +295,24 @@ public class MenuSelectAircraft : MonoBehaviour
 			
 			aircraftIndex = tempSettings.selectedAircraft;
 			paintJobIndex = tempSettings.selectedLivery;
+			// The swipe strip goes to the restored aircraft, so the picture follows it.
+			SwipeControl swipe = (SwipeControl)GetComponent("SwipeControl");
+			swipe.currentValue = aircraftIndex;
+			swipe.smoothValue = aircraftIndex;
+			placeSelector();
 		}
 	}	
+	
+	/// <summary>
+	/// Puts the selector frame over the swatch of paintJobIndex, by the x formula of the swatch
+	/// buttons in OnGUI.
+	/// </summary>
+	public void placeSelector()
+	{
+		AircraftInfoC comp = (AircraftInfoC)aircraft[aircraftIndex].GetComponent("AircraftInfoC");
+		float at = paintJobIndex - comp.paintJobTextures.Length/2f;
+		comp.posSelector = (int)(Screen.width/2  +  comp.paintJobTextures[paintJobIndex].width*sizeDifference*difference*at + (at+0.5f)*separation*10);
+	}
 	
 		
 	public void moveLeft()
@@ -308,6 +324,7 @@ public class MenuSelectAircraft : MonoBehaviour
 		else
 		  aircraftIndex--;			
 		  paintJobIndex=0;
+		placeSelector();
 	}
 	
 	public void moveRight()
@@ -318,6 +335,7 @@ public class MenuSelectAircraft : MonoBehaviour
 		else
 		  aircraftIndex++;
 		  paintJobIndex=0;
+		placeSelector();
 	}
 	
 	public void OnGUI () 

@@ -223,6 +223,10 @@ public class MenuSelectScenery : MonoBehaviour
 			tempSettings = (Settings)(gameSettings.GetComponent("Settings"));
 			sceneryIndex = tempSettings.selectedScenery;
 			weatherIndex = tempSettings.selectedWeather;
+			// The markers move to the restored choices, at the rows and icons of the buttons in OnGUI.
+			valY = new float[] {0.397f, 0.46f, 0.524f}[weatherIndex];
+			cloudy = tempSettings.selectedClouds;
+			valorX = cloudy == 1 ? 3.2f : 0.895f;
 		}
 	}
 	

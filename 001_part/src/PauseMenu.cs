@@ -187,6 +187,10 @@ public class PauseMenu : MonoBehaviour
 			// ScreenFadeInOut component of exitGame.
 			ScreenFadeInOut scriptSceneTransitioner = (ScreenFadeInOut)exitGame.GetComponent("ScreenFadeInOut");
 			scriptSceneTransitioner.sceneFinishing = true;
+			// The menus then open at the customize menu rather than the main menu.
+			GameObject gameSettings = GameObject.Find("GameSettings");
+			if(gameSettings != null)
+				((Settings)gameSettings.GetComponent("Settings")).setDefaultOption(1);
 		}
 		
 		// The labels come after the buttons so the text sits over the blank button textures.

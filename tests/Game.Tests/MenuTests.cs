@@ -179,14 +179,33 @@ public class MenuTests
             Assert.Empty(w.ButtonsOf<MenuSelectAircraft>("[btnSelectTexture]"));
             w.ClickRecord(w.ButtonsOf<MenuSelectAircraft>("[btnArrowLeftTexture]").Single());
             w.Seconds(1);
+            ShowsLivery(w, "C185F0");
             w.ClickRecord(w.ButtonsOf<MenuSelectAircraft>("[paintJobC185F1]").Single());
             w.ClickRecord(w.ButtonsOf<MenuSelectAircraft>("[btnSelectTexture]").Single());
             Assert.Equal(0, Settings().selectedAircraft);
             Assert.Equal(1, Settings().selectedLivery);
             w.Seconds(3);
             Assert.NotNull(GameObject.Find("CustomizeFlightMenu"));
+            // a livery left with Back is not kept: the menu reopens on the saved one
+            w.ClickRecord(w.ButtonsOf<CustomizeFlightMenu>("[btnAircraftSelectTexture]").Single());
+            w.Seconds(3);
+            w.ClickRecord(w.ButtonsOf<MenuSelectAircraft>("[paintJobC185F2]").Single());
+            w.ClickRecord(w.ButtonsOf<MenuSelectAircraft>("[btnBackSmallTexture]").Single());
+            w.Seconds(3);
+            w.ClickRecord(w.ButtonsOf<CustomizeFlightMenu>("[btnAircraftSelectTexture]").Single());
+            w.Seconds(3);
+            ShowsLivery(w, "C185F1");
+            w.ClickRecord(w.ButtonsOf<MenuSelectAircraft>("[btnSelectTexture]").Single());
+            Assert.Equal(1, Settings().selectedLivery);
             w.NoExceptions();
         }
+    }
+
+    /// <summary>The selector frame lies on this livery's swatch, and the picture is that livery.</summary>
+    static void ShowsLivery(World w, string livery)
+    {
+        Assert.Equal(w.ButtonsOf<MenuSelectAircraft>("[paintJob" + livery + "]").Single().Rect.x, w.Drawn<MenuSelectAircraft>("[liverySelector]").Rect.x, 0);
+        Assert.Equal("[aircraft" + livery + "]", Host.LastGui.Last(g => g.Owner is ImageDisplay).Text);
     }
 
     [Fact]
@@ -209,8 +228,18 @@ public class MenuTests
             Assert.Equal(2, Settings().selectedWeather);
             Assert.Equal(1, Settings().selectedClouds);
             w.Seconds(3);
+            // choices left with Back are not kept: the markers reopen on the saved ones
             w.ClickRecord(w.ButtonsOf<CustomizeFlightMenu>("[btnScenerySelectTexture]").Single());
             w.Seconds(3);
+            GuiRecord weather = w.Drawn<MenuSelectScenery>("[weatherSelector]"), clouds = w.Drawn<MenuSelectScenery>("[cloudsTexture]");
+            w.ClickRecord(w.ButtonsOf<MenuSelectScenery>("[blankTexture]")[0]);
+            w.ClickRecord(w.ButtonsOf<MenuSelectScenery>("[sunnyTexture]").Single());
+            w.ClickRecord(w.ButtonsOf<MenuSelectScenery>("[btnBackSmallTexture]").Single());
+            w.Seconds(3);
+            w.ClickRecord(w.ButtonsOf<CustomizeFlightMenu>("[btnScenerySelectTexture]").Single());
+            w.Seconds(3);
+            Assert.Equal(weather.Rect, w.Drawn<MenuSelectScenery>("[weatherSelector]").Rect);
+            Assert.Equal(clouds.Rect, w.Drawn<MenuSelectScenery>("[cloudsTexture]").Rect);
             w.ClickRecord(w.ButtonsOf<MenuSelectScenery>("[btnArrowRightTexture]").Single());
             w.Seconds(1);
             Assert.True(w.Shows("SceneryB"));
@@ -233,15 +262,28 @@ public class MenuTests
             Assert.Equal(0, Settings().selectedScenery);
             Assert.InRange(Settings().selectedWeather, 0, 2);
             Assert.InRange(Settings().selectedLivery, 0, 2);
+            int clouds = Settings().selectedClouds;
+            for (int i = 0; i < 20 && clouds == 0; i++)
+            {
+                Application.LoadLevel(0);
+                w.Seconds(3);
+                w.ClickRecord(w.ButtonsOf<MainMenu>("[btnFlyNowTexture]").Single());
+                clouds = Settings().selectedClouds;
+            }
+            Assert.Equal(1, clouds);
         }
     }
 
     [Fact]
-    public void DefaultOptionOneOpensTheCustomizeMenuOnItsBackground()
+    public void AfterAFlightTheMenusOpenAtTheCustomizeMenuOnItsBackground()
     {
-        using (var w = new World())
+        using (var w = Flight.Fly())
         {
-            Settings().defaultOption = 1;
+            w.ClickRecord(w.ButtonsOf<GameMenuLeft>("[pauseIcon]").Single());
+            w.Frames(1);
+            w.Click("EXIT");
+            w.Seconds(2);
+            Assert.Equal(0, Application.loadedLevel);
             w.Seconds(3);
             Assert.Null(GameObject.Find("MainMenu"));
             Assert.NotNull(GameObject.Find("CustomizeFlightMenu"));
