@@ -2,6 +2,7 @@
 // aircraft in their liveries, the four domes, the three scenery settings with their airports, the mission
 // sphere and gate and the message prefab.
 using System;
+using System.Linq;
 using UnityEngine;
 
 public static partial class Levels
@@ -216,6 +217,8 @@ public static partial class Levels
             tiles[i] = Obj("TerrainTile" + i);
             tiles[i].transform.position = new Vector3((i % 3 - 1.5f) * 1200, 0, (i / 3 - 1.5f) * 1200);
             Add<TerrainGenerator>(tiles[i]);
+            // a material a cell, for the 12x12 cell textures
+            tiles[i].AddComponent<Renderer>().materials = Enumerable.Range(0, 144).Select(c => new Material("cell")).ToArray();
         }
         GameObject patterns = Obj("PatternSetter");
         Add<PatternSetter>(patterns).terrain = tiles;

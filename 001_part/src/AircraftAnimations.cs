@@ -165,17 +165,18 @@ public class AircraftAnimations : MonoBehaviour
     public virtual void Update()
     {
         // GetKey fires every frame while the key is held; the flags checked inside
-        // pressGearButton, raiseFlaps and lowerFlaps keep repeats from restarting a move.
+        // pressGearButton, raiseFlaps and lowerFlaps keep repeats from restarting a move. As in the
+        // right menu, the flap keys act only when no flap move runs, so the joystick steps with it.
         if (Input.GetKey(KeyCode.G))
             pressGearButton(false);
         if (Input.GetKey(KeyCode.T))
             pressGearButton(true);
-        if (Input.GetKey(KeyCode.L))
+        if (Input.GetKey(KeyCode.L) && !flapsActivated)
         {
             lowerFlaps();
             joystickRight.lowerFlaps();
         }
-        if (Input.GetKey(KeyCode.O))
+        if (Input.GetKey(KeyCode.O) && !flapsActivated)
         {
             raiseFlaps();
             joystickRight.raiseFlaps();

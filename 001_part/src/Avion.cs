@@ -1411,13 +1411,15 @@ public class Avion : MonoBehaviour
 
 		public void FixedUpdate()
 		{
-			// Once crashed the aircraft stays where it is.
-			if (joystickRight.crashed) return;
+			// Once crashed, or while paused, the aircraft stays where it is and its state holds.
+			if (joystickRight.crashed || PressP) return;
 			// The right menu and the gear set these; the aero model reads them.
 			brakeValue = joystickRight.brakeValue;
 			trimValue = joystickRight.trimValue;
 			positionFlap = joystickRight.flapPosition;
 			gearUp = pAircraftAnimations.upDown;
+			// The right stick sets the throttle only while the right menu's throttle section is open.
+			toggleRPM(joystickRight.menuState == 3);
 			Read_Input_TouchAccel();
 			dtht = Time.fixedDeltaTime;
 			loop = 10;

@@ -22,7 +22,7 @@ public class CameraDrag : MonoBehaviour
     }
 
     /// <summary>
-    /// How far one finger, or the held mouse, moved this frame in screen pixels.
+    /// How far one finger that no joystick holds, or the held mouse, moved this frame in screen pixels.
     /// </summary>
     public static Vector2 dragDelta()
     {
@@ -33,8 +33,19 @@ public class CameraDrag : MonoBehaviour
             lastMouseTime = Time.time;
         }
         if (Input.touchCount == 1 && Input.GetTouch(0).phase == TouchPhase.Moved)
-            return Input.GetTouch(0).deltaPosition;
+            return latched(Input.GetTouch(0).fingerId) ? Vector2.zero : Input.GetTouch(0).deltaPosition;
         return mouseDelta;
+    }
+
+    /// <summary>
+    /// Whether a joystick holds this finger; such a finger turns no camera.
+    /// </summary>
+    private static bool latched(int fingerId)
+    {
+        if (ModifiedJoystick.joysticks != null)
+            foreach (ModifiedJoystick joystick in ModifiedJoystick.joysticks)
+                if (joystick != null && joystick.lastFingerId == fingerId) return true;
+        return false;
     }
 
     public virtual void LateUpdate()

@@ -92,11 +92,13 @@ public class ChangeCamerasFINAL : SwitchCameras
     }
 
     /// <summary>
-    /// The image-effect fog takes the fog colour just set for this weather.
+    /// The image-effect fog of both cameras takes the fog colour just set for this weather.
     /// </summary>
     public virtual void changeFogColor(int weather)
     {
         GlobalFog fog1 = glowObject1.GetComponent("GlobalFog") as GlobalFog;
         fog1.globalFogColor = RenderSettings.fogColor;
+        GlobalFog fog2 = glowObject2.GetComponent("GlobalFog") as GlobalFog;
+        fog2.globalFogColor = RenderSettings.fogColor;
     }
 }

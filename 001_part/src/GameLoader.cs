@@ -506,6 +506,8 @@ public class GameLoader : MonoBehaviour
         ChangeCamerasFINAL cameraChangerScript = (ChangeCamerasFINAL)cameraChangerObject.GetComponent("ChangeCamerasFINAL");
         cameraChangerScript.exteriorObjects = tempConfig.exteriorObjects;
         cameraChangerScript.vcObjects = tempConfig.vcObjects;
+        // setAircraft selected the first camera before these were known; it now shows its own.
+        cameraChangerScript.selectCamera(cameraChangerScript.selectedCamera);
         // This needs tempConfig. Cameras are matched by index, so aircraftCamerasPos and
         // aircraftCamerasRot need at least as many entries as camerasToReset.
         setAircraftCameras();

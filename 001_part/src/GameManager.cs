@@ -679,14 +679,13 @@ public class GameManager : MonoBehaviour
 			if(GUI.Button(rectTutorialButtonsZONE, blankTexture, labelStyle))
 			{
 				// The joystick is turned on only long enough to calibrate, then off again, and
-				// control passes back to the pause menu while this manager deactivates itself.
+				// control passes back to the pause menu; this manager stays active, only the message closes.
 				leftJoystick.SetActive(true);
 				joystickConfig.toggleAccel(true);
 				joystickConfig.calibrate();
 				leftJoystick.SetActive(false);
 				calibrationMessage = false;
 				menuPause.SetActive(true);
-				gameObject.SetActive(false);
 			}
 		
 			GUI.Label(rectTextOK,"OK", labelStyleTitulo);
@@ -797,6 +796,8 @@ public class GameManager : MonoBehaviour
 			// The vertical offset is added to heightAdjustment before the world moves down, so
 			// anything that adds it back to the local height still gets the true altitude.
 			menuLeft.heightAdjustment += aircraft.transform.position.y;
+			// The flight model's ground height moves down with the world.
+			((Avion)aircraft.GetComponent("Avion")).GroundInit -= aircraft.transform.position.y;
 			
 			for(int i=0; i<objectCollection.Length; i++)
 			{

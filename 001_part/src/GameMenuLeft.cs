@@ -351,12 +351,9 @@ public class GameMenuLeft : MonoBehaviour
 		//Guardando el tiempo para verificar más adelante en el método para el regreso a un alto válido
 		pauseTimerPrevious = Time.time;
 		
-		// The body must be non-kinematic before the forces are applied. Forces on a kinematic body
-		// do nothing, and the saved motion would be lost.
-		body.isKinematic = false;
-		//Reestableciendo velocidades
-		body.AddForce(savedVelocity, ForceMode.VelocityChange);
-		body.AddTorque(savedAngularVelocity, ForceMode.VelocityChange);
+		// The flight model moves the aircraft itself and keeps its body kinematic, so it flies on
+		// from its own state once its pause flag is cleared; the body is given no motion of its own.
+		((Avion)aircraft.GetComponent("Avion")).PressP = false;
 	}
 	
 	public virtual void toggleAudio()
@@ -537,6 +534,7 @@ public class GameMenuLeft : MonoBehaviour
 			
 			//Pausa
 			body.isKinematic = true;
+			((Avion)aircraft.GetComponent("Avion")).PressP = true;
 			
 			//Si el mapa está activado, desactivar
 			if(gameMan.messagesEnabled == true)

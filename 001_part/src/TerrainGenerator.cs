@@ -7,6 +7,7 @@ using UnityEngine;
 /// SceneryStructure. A positive cell value indexes baseTextures, a negative one extraTextures
 /// (-1 is the first). Each placed mountain is a copy of smallObjects[selector] (bigObjects for
 /// patternType 1) at its anchor cell, turned by its quarter turns and textured from objectTextures.
+/// A tile shows its cells' textures on its renderer's materials, one a cell.
 /// The terrain object itself also keeps the dome, the aircraft and the airports it is given.
 /// </summary>
 [Serializable]
@@ -72,6 +73,8 @@ public class TerrainGenerator : MonoBehaviour
 			}
 		}
 
+		OnEnable();
+
 		// Built anew each time, so a second pattern replaces the first.
 		foreach (GameObject old in placedMountains)
 			Destroy(old);
@@ -92,6 +95,17 @@ public class TerrainGenerator : MonoBehaviour
 				meshRenderer.material.mainTexture = sceneryStructure.objectTextures[texture - 1];
 			placedMountains.Add(mountain);
 		}
+	}
+
+	/// <summary>
+	/// A tile's renderer has a material for each cell; each shows its cell's texture. Turning the
+	/// tile off and on shows them again.
+	/// </summary>
+	public virtual void OnEnable()
+	{
+		if (renderer == null) return;
+		for (int i = 0; i < cellTextures.Length; i++)
+			if (cellTextures[i] != null) renderer.materials[i].mainTexture = cellTextures[i];
 	}
 
 	/// <summary>

@@ -286,9 +286,8 @@ public class Tutorial : MonoBehaviour
 			if(iTween.Count(rightMenu.gameObject) == 0)
 			{
 				tutorialCounter--;
-				// The right menu gets step minus 1 for steps 11 and up when going back, but only
-				// for 12 and up when going forward. For example, Next from 13 passes 13, and Prev
-				// from 14 passes 12.
+				// The right menu gets step minus 1 for steps 11 and up, going back or forward. For
+				// example, Next from 13 passes 13, and Prev from 14 passes 12.
 				if(tutorialCounter >= 11)
 					rightMenu.tutorialChange(tutorialCounter - 1);
 			}
@@ -301,7 +300,7 @@ public class Tutorial : MonoBehaviour
 			if(iTween.Count(rightMenu.gameObject) == 0)
 			{
 				tutorialCounter++;
-				if(tutorialCounter >= 12)
+				if(tutorialCounter >= 11)
 					rightMenu.tutorialChange(tutorialCounter - 1);
 			}
 		}

@@ -136,7 +136,7 @@ namespace UnityEngine
                     if (mb.gameObject.activeInHierarchy && (!mb.awoken || (!mb.started && mb.enabled))) todo.Add(mb);
                 if (todo.Count == 0) return;
                 foreach (MonoBehaviour mb in todo)
-                    if (!mb.awoken) { mb.awoken = true; Messages.Call(mb, "Awake"); }
+                    if (!mb.awoken) { mb.awoken = true; Messages.Call(mb, "Awake"); if (mb.enabled) Messages.Call(mb, "OnEnable"); }
                 foreach (MonoBehaviour mb in todo)
                     if (!mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) { mb.started = true; Messages.Call(mb, "Start"); }
             }

@@ -75,7 +75,15 @@ namespace UnityEngine
             get { return activeFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
         public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-        public void SetActive(bool value) { activeFlag = value; }
+        public void SetActive(bool value)
+        {
+            bool was = activeInHierarchy;
+            activeFlag = value;
+            // Behaviours not yet awoken get OnEnable after their Awake.
+            if (!was && activeInHierarchy)
+                foreach (MonoBehaviour mb in GetComponentsInChildren(typeof(MonoBehaviour)))
+                    if (mb.awoken && mb.enabled) Messages.Call(mb, "OnEnable");
+        }
         public bool CompareTag(string t) { return tag == t; }
 
         public Component AddComponent(Type type)

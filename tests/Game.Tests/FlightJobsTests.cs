@@ -174,12 +174,22 @@ public class FlightJobsTests
             w.Seconds(3);
             Flight.Release(w, 1);
             Vector3 velocity = Flight.Aircraft().rigidbody.velocity;
+            Transform plane = Flight.Aircraft().transform;
+            Vector3 at = plane.position;
+            w.Frames(10);
+            float flown = Vector3.Distance(at, plane.position);
             w.ClickRecord(w.ButtonsOf<GameMenuLeft>("[pauseIcon]").Single());
             w.Frames(1);
             Assert.True(Flight.Aircraft().rigidbody.isKinematic);
             Assert.False(World.Get<CameraDrag>("CameraFirst").enabled);
+            at = plane.position;
+            w.Frames(50);
+            Assert.Equal(at, plane.position);
             w.Click("Resume");
             w.Frames(1);
+            at = plane.position;
+            w.Frames(10);
+            Assert.InRange(Vector3.Distance(at, plane.position), 0.8f * flown, 1.3f * flown);
             Assert.NotNull(GameObject.Find("GameMenuLeft"));
             Assert.NotNull(GameObject.Find("ModifiedJoystickRIGHT"));
             Assert.True(World.Get<CameraDrag>("CameraFirst").enabled);
@@ -239,6 +249,7 @@ public class FlightJobsTests
             Assert.Equal(new Vector3(0.1f, 0, -0.5f), joystick.calibration);
             Assert.True(joystick.accelerationEnabled);
             Assert.NotNull(GameObject.Find("PauseMenu"));
+            Assert.NotNull(GameObject.Find("GameManager"));
             w.NoExceptions();
         }
     }

@@ -44,6 +44,11 @@ public class FlightModelTests
             ModifiedJoystick right = Flight.Joystick(true);
             w.Click("BRAKES");
             w.Seconds(2);
+            // outside the throttle section the stick leaves the throttle alone
+            Flight.Push<GameMenuRight>(w, 1, 0, 120);
+            w.Frames(5);
+            Flight.Release(w, 1);
+            Assert.Equal(0, right.throttleValue);
             Input.HostSetKey(KeyCode.B, true);
             Input.HostSetKey(KeyCode.E, true);
             w.Seconds(1);

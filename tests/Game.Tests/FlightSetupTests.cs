@@ -85,6 +85,8 @@ public class FlightSetupTests
             Assert.NotNull(dome);
             Assert.NotNull(GameObject.Find("LensFlareSUN"));
             Assert.Equal(new Color(0.7725f, 0.447f, 0.709f, 0.5f), World.Get<Light>("Light").color);
+            Assert.Equal(RenderSettings.fogColor, World.Get<GlobalFog>("CameraMain").globalFogColor);
+            Assert.Equal(RenderSettings.fogColor, World.Get<GlobalFog>("CameraVC").globalFogColor);
         }
     }
 
@@ -103,12 +105,17 @@ public class FlightSetupTests
                     {
                         int v = setter.terrainGrid[x, y];
                         Texture expected = v > 0 ? structure.baseTextures[v] : structure.extraTextures[-v - 1];
-                        Assert.Same(expected, gen.cellTextures[x * 12 + y]);
+                        Assert.Same(expected, tile.renderer.materials[x * 12 + y].mainTexture);
                     }
                 Assert.Equal(1, gen.patternType);   // scenery C always takes the big shape
                 Assert.Single(gen.placedMountains.Cast<GameObject>());
                 Assert.Same(tile.transform, ((GameObject)gen.placedMountains[0]).transform.parent);
             }
+            // turned off and on, a tile shows its cells again
+            Material cell = setter.terrain[0].renderer.materials[0];
+            cell.mainTexture = null;
+            Flight.Manager().resetTerrainTextures();
+            Assert.NotNull(cell.mainTexture);
         }
     }
 

@@ -11,6 +11,8 @@ public class FlightWorldTests
         using (var w = Flight.Fly())
         {
             var left = World.Get<GameMenuLeft>("GameMenuLeft");
+            w.Click("FLAPS");
+            w.Seconds(1.6f);
             w.ClickRecord(w.ButtonsOf<GameMenuLeft>("[pauseIcon]").Single());
             w.Frames(1);
             w.Click("Tutorial");
@@ -26,6 +28,7 @@ public class FlightWorldTests
                 if (step == 5) Assert.True(left.instrumentationEnabled && w.Shows("Fuel"));
                 if (step == 7) Assert.False(left.instrumentationEnabled);
                 if (step == 9) Assert.True(left.accelEnabled);
+                if (step == 11) Assert.Contains(Host.LastGui, g => g.Owner is GameMenuRight && g.Text.StartsWith("\n\nRPM: "));
                 if (step == 12) Assert.Contains(Host.LastGui, g => g.Owner is GameMenuRight && g.Text == "Nose Up");
             }
             Assert.True(w.Shows("Landing Gear") || w.Shows(tutorial.tutorialTexts[16, 0]));
@@ -77,6 +80,8 @@ public class FlightWorldTests
             var changer = World.Get<ChangeCamerasFINAL>("CameraChanger");
             GameObject plane = Flight.Aircraft();
             var anims = plane.GetComponent<AircraftAnimations>();
+            Assert.True(plane.transform.Find("Pilot").gameObject.activeSelf);
+            Assert.False(plane.transform.Find("Cockpit").gameObject.activeSelf);
             for (int i = 0; i < 3; i++) changer.nextCam();
             Assert.Equal(changer.vcCamera, changer.selectedCamera);
             Assert.True(World.Get<Camera>("CameraVC").enabled);
@@ -113,7 +118,11 @@ public class FlightWorldTests
         using (var w = Flight.Fly())
         {
             var orbit = World.Get<MouseOrbit>("CameraMain");
-            float x = orbit.x;
+            float x = orbit.x, y = orbit.y;
+            // a finger on a joystick turns no camera
+            Flight.Push<GameMenuRight>(w, 1, 0, 120);
+            Flight.Release(w, 1);
+            Assert.Equal(y, orbit.y);
             Program.Drag(640, 300, 740, 300);
             Assert.True(orbit.x > x + 10);
             float distance = orbit.distance;
@@ -182,8 +191,9 @@ public class FlightWorldTests
             Assert.False(anims.upDown);
             Assert.True(clips["Gear"].speed < 0);
 
-            Input.HostSetKey(KeyCode.L, true); w.Frames(1); Input.HostSetKey(KeyCode.L, false);
+            Input.HostSetKey(KeyCode.L, true); w.Frames(5); Input.HostSetKey(KeyCode.L, false);
             Assert.Equal("flaps", sounds.lastOneShot.name);
+            Assert.Equal(1, Flight.Joystick(true).flapPosition);
             w.Seconds(2);
             Assert.Equal(1f, clips["Flaps"].time, 2);
             Input.HostSetKey(KeyCode.O, true); w.Frames(1); Input.HostSetKey(KeyCode.O, false);
@@ -231,6 +241,11 @@ public class FlightWorldTests
             Flight.Aircraft().transform.position = new Vector3(0, 300, -2200 + 1200 - 900);
             w.Frames(2);
             Assert.True(treesB.activeSelf);
+            // a vertical shift takes the flight model's ground with the world
+            double ground = Flight.Model().GroundInit - airport.transform.position.y;
+            Flight.Aircraft().transform.position = new Vector3(0, 1200, 0);
+            w.Frames(1);
+            Assert.Equal(ground, Flight.Model().GroundInit - airport.transform.position.y, 1);
             w.NoExceptions();
         }
     }
