@@ -300,13 +300,13 @@ public static partial class Levels
         var gl = Add<GameMenuLeft>(left);
         gl.menuJoystick = joyLeft; gl.message = message; gl.changeCameras = changer; gl.mapCamera = mapCam.camera;
         gl.menuPause = pause; gl.menuGameRight = right;
-        Add<SmallRadar>(left);
+        Add<SmallRadar>(left).enabled = false;   // the map button's first press turns it on
 
         right.AddComponent<AudioSource>();
         var gr = Add<GameMenuRight>(right);
         gr.menuJoystick = joyRight; gr.joyRight = joyRight;
         // the sliders are laid out from the panel's width: at this size the trim ball starts near neutral
-        gr.RightMenuBack = new Texture2D("RightMenuBack", 420, 1400);
+        gr.RightMenuBack = new Texture2D("RightMenuBack", 420, 1380);
         gr.ballTexture = new Texture2D("ballTexture", 128, 128);
         gr.buttonTexture = new Texture2D("buttonTexture", 420, 120);   // one row of the panel
         gr.flapPosTextures = Texs("flapPos", 3);

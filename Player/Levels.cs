@@ -2,6 +2,7 @@
 // screen, 2 flight) and the prefabs GameLoader loads from Resources. Art is blank placeholder textures named
 // after their fields; objects are created in the order their Start needs; menus opened later start inactive.
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
@@ -43,12 +44,26 @@ public static partial class Levels
         }
     }
 
-    /// <summary>A blank placeholder: backgrounds and masks are screen-sized, boxes large, selectors small, the rest button-sized.</summary>
+    /// <summary>Sizes for fields the rules by name do not fit, so every layout lies on a 1280x800 screen.</summary>
+    static readonly Dictionary<string, int[]> Sizes = new Dictionary<string, int[]>
+    {
+        { "textureClose", new[] { 192, 192 } },          // dialog and tutorial OK/Close
+        { "backWarnTexture", new[] { 1280, 160 } },      // in-flight quality warning
+        { "textureArrow", new[] { 192, 192 } },          // the tutorial's pointer
+        { "weatherSelector", new[] { 48, 48 } },         // the scenery menu's weather rows
+        { "cloudyTexture", new[] { 160, 160 } }, { "sunnyTexture", new[] { 160, 160 } }, { "cloudsTexture", new[] { 176, 176 } },
+        { "gaugesTexture", new[] { 192, 192 } }, { "gearTexture", new[] { 192, 192 } }, { "smokeTexture", new[] { 192, 192 } },
+    };
+
+    /// <summary>A blank placeholder: backgrounds and masks are screen-sized, dialog panels wide, boxes large, selectors small, the rest button-sized.</summary>
     public static Texture2D Tex(string name)
     {
+        int[] size;
+        if (Sizes.TryGetValue(name, out size)) return new Texture2D(name, size[0], size[1]);
         string n = name.ToLowerInvariant();
-        if (n.Contains("background") || n.Contains("backgrd") || n.Contains("mask") || n.Contains("shade"))
-            return new Texture2D(name, 2048, 1536);
+        if (n.Contains("backgrd")) return new Texture2D(name, 1536, 800);
+        if (n.Contains("background") || n.Contains("mask") || n.Contains("shade"))
+            return new Texture2D(name, 1843, 1152);
         if (n.Contains("box")) return new Texture2D(name, 1400, 1000);
         if (n.Contains("selector") || n.Contains("tick")) return new Texture2D(name, 64, 64);
         return new Texture2D(name, 256, 256);
@@ -150,6 +165,7 @@ public static partial class Levels
 
     static void BuildLoading()
     {
+        if (GameObject.Find("GameSettings") == null) Add<Settings>(Obj("GameSettings"));
         GameObject loading = Obj("LoadingScreen");
         loading.transform.position = new Vector3(0.5f, 0.5f, 0);
         var gt = loading.AddComponent<GUITexture>();

@@ -50,9 +50,11 @@ public class FlightWorldTests
     {
         using (var w = Flight.Fly())
         {
-            // the small radar: blip for the destination, blipChasing for the other airport
-            Assert.True(w.Shows("[blip]") && w.Shows("[blipChasing]"));
+            // the small radar, off at first: blip for the destination, blipChasing for the other airport
+            Assert.False(w.Shows("[blip]"));
             w.ClickRecord(w.ButtonsOf<GameMenuLeft>("[mapIcon]").Single());
+            w.Frames(1);
+            Assert.True(w.Shows("[blip]") && w.Shows("[blipChasing]"));
             w.ClickRecord(w.ButtonsOf<GameMenuLeft>("[mapIcon]").Single());
             w.Frames(1);
             Assert.True(World.Get<Radar>("CameraMap").activated);

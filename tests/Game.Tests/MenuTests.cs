@@ -55,6 +55,13 @@ public class MenuTests
             Assert.Equal(2, Application.loadedLevel);
             w.NoExceptions();
         }
+        // started on its own, as --level 1 does
+        using (var w = new World(level: 1))
+        {
+            w.Seconds(1);
+            Assert.Equal(2, Application.loadedLevel);
+            w.NoExceptions();
+        }
     }
 
     [Fact]
