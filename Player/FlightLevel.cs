@@ -305,10 +305,6 @@ public static partial class Levels
         right.AddComponent<AudioSource>();
         var gr = Add<GameMenuRight>(right);
         gr.menuJoystick = joyRight; gr.joyRight = joyRight;
-        // the sliders are laid out from the panel's width: at this size the trim ball starts near neutral
-        gr.RightMenuBack = new Texture2D("RightMenuBack", 420, 1380);
-        gr.ballTexture = new Texture2D("ballTexture", 128, 128);
-        gr.buttonTexture = new Texture2D("buttonTexture", 420, 120);   // one row of the panel
         gr.flapPosTextures = Texs("flapPos", 3);
         gr.gearPosTextures = Texs("gearPos", 4);
 

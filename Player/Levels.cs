@@ -50,6 +50,9 @@ public static partial class Levels
         { "textureClose", new[] { 192, 192 } },          // dialog and tutorial OK/Close
         { "backWarnTexture", new[] { 1280, 160 } },      // in-flight quality warning
         { "textureArrow", new[] { 192, 192 } },          // the tutorial's pointer
+        // the right menu's sliders are laid out from the panel's width: at this size the trim ball starts near neutral
+        { "RightMenuBack", new[] { 420, 1380 } }, { "ballTexture", new[] { 128, 128 } },
+        { "buttonTexture", new[] { 420, 120 } },         // one row of the right menu's panel
         { "weatherSelector", new[] { 48, 48 } },         // the scenery menu's weather rows
         { "cloudyTexture", new[] { 160, 160 } }, { "sunnyTexture", new[] { 160, 160 } }, { "cloudsTexture", new[] { 176, 176 } },
         { "gaugesTexture", new[] { 192, 192 } }, { "gearTexture", new[] { 192, 192 } }, { "smokeTexture", new[] { 192, 192 } },

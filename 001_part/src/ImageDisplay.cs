@@ -19,7 +19,6 @@ public class ImageDisplay : MonoBehaviour {
         private Matrix4x4 matrix;
     //AIRCRAFT MENU
         public MenuSelectAircraft menuInfo;
-    public Texture2D textureBackground;
     public Texture2D previousBackground;
     public float crossfadeDuration = 0.5f;
     public float crossfadeEnd = 0;
@@ -50,9 +49,9 @@ public class ImageDisplay : MonoBehaviour {
         return info.aircraftTextures[i == menuInfo.aircraftIndex ? menuInfo.paintJobIndex : 0];
     }
 
+    /// <summary>Cross-fades from oldText to the menu's livery, the picture newTex also holds.</summary>
     public void NewBackground(object newTex){
         previousBackground = oldText;
-        textureBackground = (Texture2D)newTex;
         crossfadeEnd = Time.time+crossfadeDuration;
         fading=true;
     }

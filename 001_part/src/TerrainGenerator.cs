@@ -103,9 +103,10 @@ public class TerrainGenerator : MonoBehaviour
 	/// </summary>
 	public virtual void OnEnable()
 	{
-		if (renderer == null) return;
+		Renderer tile = renderer;
+		if (tile == null) return;
 		for (int i = 0; i < cellTextures.Length; i++)
-			if (cellTextures[i] != null) renderer.materials[i].mainTexture = cellTextures[i];
+			if (cellTextures[i] != null) tile.materials[i].mainTexture = cellTextures[i];
 	}
 
 	/// <summary>

@@ -14,12 +14,17 @@ public class LayoutTests
         var screen = new Rect(0, 0, Screen.width, Screen.height);
         var buttons = Host.LastGui.Where(g => g.Kind == "button" && g.Alpha > 0).ToList();
         Assert.True(buttons.Count > 0, state + ": no buttons");
-        foreach (GuiRecord b in buttons)
+        for (int i = 0; i < buttons.Count; i++)
         {
-            if (b.Rect.xMin < 0 || b.Rect.yMin < 0 || b.Rect.xMax > screen.xMax || b.Rect.yMax > screen.yMax)
-                faults.Add(state + ": off the screen " + b);
-            foreach (GuiRecord other in buttons.Where(o => o != b && o.Owner == b.Owner && buttons.IndexOf(o) > buttons.IndexOf(b)))
-                if (b.Rect.xMin < other.Rect.xMax && other.Rect.xMin < b.Rect.xMax && b.Rect.yMin < other.Rect.yMax && other.Rect.yMin < b.Rect.yMax) faults.Add(state + ": " + b + " overlaps " + other);
+            Rect b = buttons[i].Rect;
+            if (b.xMin < 0 || b.yMin < 0 || b.xMax > screen.xMax || b.yMax > screen.yMax)
+                faults.Add(state + ": off the screen " + buttons[i]);
+            for (int j = i + 1; j < buttons.Count; j++)
+            {
+                Rect o = buttons[j].Rect;
+                if (buttons[j].Owner == buttons[i].Owner && b.xMin < o.xMax && o.xMin < b.xMax && b.yMin < o.yMax && o.yMin < b.yMax)
+                    faults.Add(state + ": " + buttons[i] + " overlaps " + buttons[j]);
+            }
         }
     }
 
