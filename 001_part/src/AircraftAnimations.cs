@@ -112,8 +112,7 @@ public class AircraftAnimations : MonoBehaviour
 
         changer = GameObject.Find("CameraChanger");
         // Start requires GameMenuRight, GameManager and CameraChanger to exist in the scene; the
-        // joysticks may be missing, but Update and LateUpdate then use joystickRight without a
-        // check.
+        // joysticks may be missing, and Update and LateUpdate then skip what joystickRight feeds.
         camChanger = (ChangeCamerasFINAL)changer.GetComponent(typeof(ChangeCamerasFINAL));
     }
 
@@ -174,12 +173,14 @@ public class AircraftAnimations : MonoBehaviour
         if (Input.GetKey(KeyCode.L) && !flapsActivated)
         {
             lowerFlaps();
-            joystickRight.lowerFlaps();
+            if (joystickRight != null)
+                joystickRight.lowerFlaps();
         }
         if (Input.GetKey(KeyCode.O) && !flapsActivated)
         {
             raiseFlaps();
-            joystickRight.raiseFlaps();
+            if (joystickRight != null)
+                joystickRight.raiseFlaps();
         }
 
         // The engine's AudioSource is fetched lazily on the first frame that finds it unset.
@@ -188,7 +189,7 @@ public class AircraftAnimations : MonoBehaviour
 
         // The joystick posts a one-shot gear request (1 raises, -1 lowers); it is reset to 0 here
         // so it runs only once.
-        if (joystickRight.gearMovement != 0)
+        if (joystickRight != null && joystickRight.gearMovement != 0)
         {
             if (joystickRight.gearMovement == 1)
             {
@@ -235,7 +236,8 @@ public class AircraftAnimations : MonoBehaviour
     {
         // Maps rpm linearly into 0.7..1.3: minRPM gives 0.7, maxRPM gives 1.3; with 500..2500,
         // 1500 rpm gives 0.7 + 0.6 * 0.5 = 1.0.
-        propellerSliderValue = minPropSliderVal + 0.6f * ((joystickRight.rpmValue
+        if (joystickRight != null)
+            propellerSliderValue = minPropSliderVal + 0.6f * ((joystickRight.rpmValue
             - joystickRight.minRPM) * 1f / (joystickRight.maxRPM - joystickRight.minRPM));
         if (!(propellerSliderValue >= minPropSliderVal))
             propellerSliderValue = minPropSliderVal;

@@ -193,7 +193,7 @@ public class Avion : MonoBehaviour
 			}
 			if( Input.GetKey(KeyCode.U) )
 			{		
-				fRudder += DeltaInc*104; //Derecha
+				fRudder += DeltaInc*10; //Derecha
 				if(fRudder > 1.0f)	fRudder = 1.0f;
 			}
 			
@@ -1155,7 +1155,7 @@ public class Avion : MonoBehaviour
 						sumF = mg * 0;
 					else sumF = 0;
 					
-					PtrAirVeh.Fy = PtrAirVeh.drag*senb + PtrAirVeh.sideforce*cosb;
+					PtrAirVeh.Fy = -PtrAirVeh.drag*senb + PtrAirVeh.sideforce*cosb;
 					
 					// On the ground a constant spring term plus a damper on Vd is added to Fz;
 					// otherwise the reaction is 0.
@@ -1262,7 +1262,7 @@ public class Avion : MonoBehaviour
 					// Roll and yaw accelerations are coupled through Ixz, so they are solved
 					// together with the determinant Ix·Iz − Ixz². For the A4: 8090·29200 − 1300² =
 					// 234,538,000. This must never be zero for a model.
-					double Di = (d0*PtrAirData.Iz-d1*PtrAirData.Ixz)/((PtrAirData.Ix*PtrAirData.Iz-PtrAirData.Ixz*PtrAirData.Ixz));
+					double Di = (d0*PtrAirData.Iz+d1*PtrAirData.Ixz)/((PtrAirData.Ix*PtrAirData.Iz-PtrAirData.Ixz*PtrAirData.Ixz));
 					double Dj = (PtrAirVeh.M - (PtrAirData.Ix-PtrAirData.Iz)*PtrAirVeh.p*PtrAirVeh.r-PtrAirData.Ixz*(PtrAirVeh.p*PtrAirVeh.p-PtrAirVeh.r*PtrAirVeh.r))/PtrAirData.Iy;
 					double Dk = (d1*PtrAirData.Ix+d0*PtrAirData.Ixz)/((PtrAirData.Ix*PtrAirData.Iz-PtrAirData.Ixz*PtrAirData.Ixz));
 
@@ -1427,7 +1427,7 @@ public class Avion : MonoBehaviour
 			double temp;
 			Quaternion tq0;
 
-			lastVSI = VSI;
+			lastVSI = transform.position.y;
 		        // Let Player control the Avitar
 	        	test_model(dtht,loop);
 				// The right menu shows the throttle and rpm, and the propeller turns from them.
@@ -1471,9 +1471,9 @@ public class Avion : MonoBehaviour
 							// ground.
 							if(Mathf.Abs(t_u) < 0.1f) t_u = 0;
                             transform.Rotate(0.0f, t_u, 0.0f);
-							// Below 2.5 ft/s north velocity the aircraft stops moving and its
+							// Below 2.5 ft/s ground speed the aircraft stops moving and its
 							// controls and attitude are reset.
-							if(PtrAirVeh.Vn > 2.5f) {
+							if(Mathf.Sqrt((float)(PtrAirVeh.Vn*PtrAirVeh.Vn+PtrAirVeh.Ve*PtrAirVeh.Ve)) > 2.5f) {
 								// Set the position
 								temp = transform.position.z - (PtrAirVeh.Vn * dtht*FT_TO_METERS );
 								transform.position = new Vector3( transform.position.x, transform.position.y, (float)temp);

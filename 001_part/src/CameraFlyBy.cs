@@ -32,18 +32,17 @@ public  class CameraFlyBy : MonoBehaviour
     public float valorTemp;
 
 	/// <summary>
-	/// Must be called before anything happens; ResetPosition runs before difference is set here, so
-	/// the first placement uses the earlier offset.
+	/// Must be called before anything happens.
 	/// </summary>
 	public virtual void  initialize ( GameObject obj  ){
 		followObject = obj.transform;
         animationPropPitch = (AircraftAnimations)obj.GetComponent("AircraftAnimations");
-		ResetPosition();
 		
 		// Offsets in the aircraft's own axes: 100 forward, 20 right, 20 up.
 		difference.x = 100;
 		difference.y = 20;
 		difference.z = 20;
+		ResetPosition();
 		initialized = true;
 	}
 

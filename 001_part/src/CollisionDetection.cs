@@ -25,7 +25,7 @@ public  class CollisionDetection : MonoBehaviour
     public bool upDown;
 	void  Start (){
         // Clip lookups only happen on that object; on any other, the states stay null and the gear
-        // button would fail on them.
+        // button is not drawn.
         if (gameObject.name == "C185F")
         {
             myAnimationGear = animation["Gear"];
@@ -150,7 +150,7 @@ public  class CollisionDetection : MonoBehaviour
         }
     }
     void  OnGUI (){
-        if (GUI.Button(new Rect(700, 10, 100, 100), "GEAR"))
+        if (gameObject.name == "C185F" && GUI.Button(new Rect(700, 10, 100, 100), "GEAR"))
         {
             // firstTime is never cleared here, so the clip is blended on every press.
             if (firstTime)

@@ -921,7 +921,7 @@ public class GameLoader : MonoBehaviour
             }
 
             //FIM IF
-            if ((lightSetting == 5 && escenario == 2))
+            if ((tempSettings == null && lightSetting == 5 && escenario == 2))
             {
                 lightComponent.color = new Color(0.3372f, 0.2941f, 0.1451f, 0.5f);
             }

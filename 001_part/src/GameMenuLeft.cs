@@ -289,8 +289,8 @@ public class GameMenuLeft : MonoBehaviour
 		rectStallTexture = new Rect(Screen.width - Screen.width * instruWidthPct - Screen.height * intruSizePct, (Screen.height * instruHeightPct), Screen.height * intruSizePct, 
 										Screen.height * intruSizePct);
 		rectStallNeedle = new Rect(Screen.width - Screen.width * instruWidthPct - Screen.height * intruSizePct / 2 - (stallNeedleTexture.width * sizeDifference / 2), 
-					(Screen.height * instruHeightPct) + (Screen.height * intruSizePct / 2) - (needleSmallTexture.height * sizeDifference)
-					+ (needleSmallTexture.width * sizeDifference / 2), 
+					(Screen.height * instruHeightPct) + (Screen.height * intruSizePct / 2) - (stallNeedleTexture.height * sizeDifference)
+					+ (stallNeedleTexture.width * sizeDifference / 2), 
 					stallNeedleTexture.width * sizeDifference, stallNeedleTexture.height * sizeDifference);
 		rectStallText = new Rect(Screen.width - Screen.width * instruWidthPct - Screen.height * intruSizePct, (Screen.height * instruHeightPct) + (Screen.height * intruSizePct), Screen.height * intruSizePct, 
 										Screen.height * intruSizePct);
@@ -429,7 +429,7 @@ public class GameMenuLeft : MonoBehaviour
 		Vector3 tempPos;
 		tempPos.x = 0;tempPos.y = 0;tempPos.z = 0;
 		Quaternion tempQua;
-		tempQua.x = 0;tempQua.y = 0;tempQua.z = 0;tempQua.w = 0;
+		tempQua.x = 0;tempQua.y = 0;tempQua.z = 0;tempQua.w = 1;
 		//Crear objeto
 		GameObject tempMessage = (GameObject)GameObject.Instantiate(message, tempPos, tempQua);
 		//Llenarlo de texto

@@ -471,9 +471,9 @@ public class GameMenuRight : MonoBehaviour {
 			else
 				GUI.Label(rectRightBackground, speedKnotsText+" Knots", labelStyleNumbersSmall);
 			
-			// The panel can't be toggled during the tutorial. Reopening waits for the tweens
-			// before showing lastState again.
-			if (GUI.Button (rectOpenCloseButton, openCloseButton, cleanStyle)&&!tutorialActive){
+			// The panel can't be toggled during the tutorial or while a slide runs. Reopening
+			// waits for the tweens before showing lastState again.
+			if (GUI.Button (rectOpenCloseButton, openCloseButton, cleanStyle)&&!tutorialActive&&iTween.Count(gameObject)==0){
 				
 				if(enableRightMenu){
 					enableRightMenu = false;

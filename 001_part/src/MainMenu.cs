@@ -228,6 +228,8 @@ public class MainMenu : MonoBehaviour {
 
     public void randomize()
     {
+        // Without a GameSettings object, as Start allows, there is nothing to randomize.
+        if (gameSettings == null) return;
         Settings settings = (Settings)gameSettings.GetComponent("Settings");
         if (settings.randomFlight){
             bool isFound = false;
@@ -238,10 +240,9 @@ public class MainMenu : MonoBehaviour {
             // Loops until an owned aircraft is drawn. If none is purchased, or the array is empty,
             // this never ends.
             while (!isFound){
-                // Random.Range with float arguments can return the upper bound. For 3 aircraft it
-                // returns a value in 1..4, giving an index of 0..3. An index of 3 would be out of
-                // range.
-                index = (int)(Random.Range(1f, aircraft.Length+1f)-1f);
+                // Random.Range with int arguments leaves out the upper bound, so for 3 aircraft
+                // the index is 0, 1 or 2.
+                index = Random.Range(0, aircraft.Length);
                 aircraftToPick = (AircraftInfoC)aircraft[index].GetComponent("AircraftInfoC");
                 if (aircraftToPick.purchased){
                     settings.setAircraft(index);
@@ -252,7 +253,7 @@ public class MainMenu : MonoBehaviour {
                         
             // Follows the same rule as the aircraft loop. It hangs if no scenery is purchased.
             while (!isFound){
-                index = (int)(Random.Range(1f, scenery.Length+1f)-1f);
+                index = Random.Range(0, scenery.Length);
                 sceneryToPick = (SceneryInfo)scenery[index].GetComponent("SceneryInfo");
                 if (sceneryToPick.purchased){
                     settings.setScenery(index);
@@ -261,16 +262,16 @@ public class MainMenu : MonoBehaviour {
             }
             // The weather index is chosen from the textures of the scenery picked above, so it has
             // to run after that loop.
-            index = (int) (Random.Range(1f, sceneryToPick.sceneryTextures.Length+1f)-1f);
+            index = Random.Range(0, sceneryToPick.sceneryTextures.Length);
             settings.setWeather(index);
 
             // Clouds or none, drawn like the picks above: an index of 0 or 1.
-            index = (int)(Random.Range(1f,3f)-1f);
+            index = Random.Range(0, 2);
             settings.setClouds(index);
             
             // The livery is drawn from the chosen aircraft's textures. If that array is empty, the
             // index becomes 0 anyway.
-            index = (int)(Random.Range(1f, aircraftToPick.aircraftTextures.Length+1f)-1f);
+            index = Random.Range(0, aircraftToPick.aircraftTextures.Length);
             settings.setLivery(index);
         }
     }

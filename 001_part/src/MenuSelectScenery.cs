@@ -310,24 +310,24 @@ public class MenuSelectScenery : MonoBehaviour
 			// Fetched each GUI pass so text, purchase state and selector follow the current index.
 			comp = (SceneryInfo)(sceneries[sceneryIndex].GetComponent("SceneryInfo"));
 			// The three weather buttons are invisible hit areas over rows at 0.397, 0.46 and 0.524
-			// of screen height; valY moves the drawn selector to the chosen row.
+			// of screen height; valY moves the drawn selector to the chosen row, whose screen y the
+			// scenery keeps.
 			if (GUI.Button(new Rect(Screen.width / 2 + (weatherSelector.width * sizeDifference * valX) - (weatherSelector.width * sizeDifference * 3 / 2), Screen.height * rel - (weatherSelector.height * sizeDifference / 2), weatherSelector.width * sizeDifference * difference * 4, weatherSelector.height * sizeDifference * 2), blankTexture, labelStyleWhite))
 				{
 					weatherIndex = 0;
-					// Casting the fraction to int stores 0 for all three rows.
-					comp.posSelector = (int)rel;
+					comp.posSelector = (int)(Screen.height * rel);
 					valY = 0.397f;
 				}
 				if (GUI.Button(new Rect(Screen.width / 2 + (weatherSelector.width * sizeDifference * valX) - (weatherSelector.width * sizeDifference * 3 / 2), Screen.height * relClouds - (weatherSelector.height * sizeDifference / 2), weatherSelector.width * sizeDifference * difference * 4, weatherSelector.height * sizeDifference * 2), blankTexture, labelStyleWhite))
 				{
 					weatherIndex = 1;
-					comp.posSelector = (int)relClouds;
+					comp.posSelector = (int)(Screen.height * relClouds);
 					valY = 0.46f;
 				}
 				if (GUI.Button(new Rect(Screen.width / 2 + (weatherSelector.width * sizeDifference * valX) - (weatherSelector.width * sizeDifference * 3 / 2), Screen.height * relSun - (weatherSelector.height * sizeDifference / 2), weatherSelector.width * sizeDifference * difference * 4, weatherSelector.height * sizeDifference * 2), blankTexture, labelStyleWhite))
 				{
 					weatherIndex = 2;
-					comp.posSelector = (int)relSun;
+					comp.posSelector = (int)(Screen.height * relSun);
 					valY = 0.524f;
 				}
 

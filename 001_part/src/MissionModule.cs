@@ -74,7 +74,7 @@ public class MissionModule : MonoBehaviour {
 			int distance = (int)((Vector2.Distance(new Vector2(airportA.transform.position.x, airportA.transform.position.z), new Vector2(airportB.transform.position.x, airportB.transform.position.z)))/1000); //Distancia en x z de los aeropuertos en 1000s
 			
 			Vector3 relativePosition = new Vector3(0,1000,0); //Posición relativa respecto a un objeto dado
-			Quaternion rotationQuaternion = new Quaternion (0,0,0,0); //La rotación de los objetos de misión se deja igual
+			Quaternion rotationQuaternion = Quaternion.identity; //La rotación de los objetos de misión se deja igual
 			
 			// Dividing by distance+1 spaces the checkpoints evenly strictly between the airports;
 			// with distance 3 they sit at 1/4, 2/4 and 3/4 of the way.
@@ -159,7 +159,7 @@ public class MissionModule : MonoBehaviour {
 			Vector3 ps3 = new Vector3(-3000, upLift, -3000);
 			Vector3 ps4 = new Vector3(4000, upLift, -3000);
 			
-			Quaternion rotQuat = new Quaternion (0,0,0,0);
+			Quaternion rotQuat = Quaternion.identity;
 			
 			GameObject tmpObj2;
 			SphereCollector sscTemp2;
@@ -195,7 +195,7 @@ public class MissionModule : MonoBehaviour {
 			Vector3 xyzx = new Vector3(-2000, 600, 2000);
 			Vector3 xyxy = new Vector3(-2400, 600, -1600);
 			Vector3 zyx = new Vector3(1700, 600, -1700);
-			Quaternion empty = new Quaternion(0,0,0,0);
+			Quaternion empty = Quaternion.identity;
 			Vector3 gateRotation = new Vector3(-200, 50, -230);
 			Vector3 tmpLocation = xyz+aircraft.transform.position;
 			

@@ -514,9 +514,11 @@ public class PatternSetter : MonoBehaviour
 		this.occupiedSquares++;
 		this.occupiedRatio = (float)this.occupiedSquares * 1f / (float)this.totalSize;
 		int count = arrayList.Count;
+		// checkSides visits from pos - 1, so each pass starts at the first cell the last one added.
+		int pos = count;
 		while (!flag2)
 		{
-			arrayList = this.checkSides(arrayList, count);
+			arrayList = this.checkSides(arrayList, pos);
 			this.tempCounter++;
 			// Growth stops when a pass adds no cells, when coverage passes the final ratio, or
 			// when the shared counter runs out.
@@ -526,6 +528,7 @@ public class PatternSetter : MonoBehaviour
 			}
 			else
 			{
+				pos = count + 1;
 				count = arrayList.Count;
 			}
 		}

@@ -127,10 +127,16 @@ public class FlightJobsTests
             Assert.Contains(Host.LastGui, g => g.Owner is GameMenuRight && g.Text.EndsWith(" Knots") && g.Text != "000 Knots");
             Assert.True(w.Shows("100%"));
             Assert.Contains(Host.LastGui, g => g.Text.StartsWith("\n\nRPM: ") && g.Text != "\n\nRPM: 500");
-            float x = w.Drawn<GameMenuRight>("BRAKES").Rect.x;
+            float x = w.ButtonsOf<GameMenuRight>()[1].Rect.x;
+            // closing while a section slides open is ignored, so no section shows on a closed panel
+            var menu = World.Get<GameMenuRight>("GameMenuRight");
+            w.Click("FLAPS");
+            w.ClickRecord(w.ButtonsOf<GameMenuRight>("[openCloseButton]").Single());
+            w.Seconds(2);
+            Assert.True(menu.enableRightMenu && menu.buttonStates[1]);
             w.ClickRecord(w.ButtonsOf<GameMenuRight>("[openCloseButton]").Single());
             w.Seconds(1.5f);
-            Assert.True(w.Drawn<GameMenuRight>("BRAKES").Rect.x > x);
+            Assert.True(w.ButtonsOf<GameMenuRight>()[1].Rect.x > x);
             w.NoExceptions();
         }
         using (var w = Flight.Start())

@@ -25,6 +25,10 @@ public class FlightModelTests
             Flight.Release(w, 2);
             w.Seconds(1);
             Assert.True(model.transform.position.y > height);
+            // the vertical speed is this step's drop in height
+            height = model.transform.position.y;
+            w.Frames(1);
+            Assert.Equal(height - model.transform.position.y, (float)model.VSI, 3);
             Flight.Push<GameMenuLeft>(w, 2, 120, 0);
             w.Seconds(2);
             Assert.True(model.fAleron < -0.01);
@@ -32,6 +36,16 @@ public class FlightModelTests
             // auto-rudder opposes the roll once airborne
             Assert.True(model.fRudder < 0);
             w.NoExceptions();
+        }
+        using (var w = Flight.Fly())
+        {
+            // turned a quarter on the runway, its nose along +x, the throttle rolls it that way
+            Avion model = Flight.Model();
+            model.transform.rotation = Quaternion.Euler(0, -90, 0);
+            model.init = 0;
+            Flight.Push<GameMenuRight>(w, 1, 0, 120);
+            w.Seconds(2);
+            Assert.True(model.transform.position.x > 1f, "rolls to " + model.transform.position);
         }
     }
 

@@ -216,6 +216,17 @@ public class FlightWorldTests
             w.Click("GEAR");
             w.Seconds(1);
             Assert.True(detection.upDown);
+            // on any other model the gear button is not there
+            detection.gameObject.name = "Waco";
+            w.Frames(1);
+            Assert.False(w.Shows("GEAR"));
+            w.NoExceptions();
+
+            // without a right joystick, which Start allows, the gear and propeller still run
+            anims.joystickRight = null;
+            Input.HostSetKey(KeyCode.G, true); w.Frames(1); Input.HostSetKey(KeyCode.G, false);
+            w.Seconds(7);
+            Assert.True(anims.upDown && !anims.gearActivated);
             w.NoExceptions();
         }
     }

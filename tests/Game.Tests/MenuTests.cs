@@ -55,6 +55,16 @@ public class MenuTests
             Assert.Equal(2, Application.loadedLevel);
             w.NoExceptions();
         }
+        // without a GameSettings object Fly Now still loads the flight
+        using (var w = new World())
+        {
+            Object.Destroy(GameObject.Find("GameSettings"));
+            w.Seconds(3);
+            w.ClickRecord(w.ButtonsOf<MainMenu>("[btnFlyNowTexture]").Single());
+            w.Frames(2);
+            Assert.Equal(1, Application.loadedLevel);
+            w.NoExceptions();
+        }
         // started on its own, as --level 1 does
         using (var w = new World(level: 1))
         {
