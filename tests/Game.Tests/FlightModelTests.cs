@@ -1,4 +1,4 @@
-// Job 12: the flight model driven by the joysticks, tilt and the right menu, through the flight level.
+// The flight model driven by the joysticks, tilt and the right menu, through the flight level.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Jobs 10 and 11: the flight set up from the settings, and the terrain, through level 2 as the Player builds it.
+// The flight set up from the settings, and the terrain, through level 2 as the Player builds it.
 using System.Linq;
 using UnityEngine;
 using Xunit;

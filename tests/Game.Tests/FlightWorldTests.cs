@@ -1,4 +1,4 @@
-// Jobs 19-24: tutorial, radars, cameras, crash, aircraft animations and sounds, floating origin and foliage.
+// The tutorial, radars, cameras, crash, aircraft animations and sounds, floating origin and foliage.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// The menu jobs (DESIGN.md jobs 1-9), through level 0 and level 1 as the Player builds them.
+// The menus and the loading screen, through level 0 and level 1 as the Player builds them.
 using System.IO;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Job 14: the missions of aircraft 0-3, through the flight level; aircraft 1-3 are set in Settings by the test.
+// The missions of aircraft 0-3, through the flight level; aircraft 1-3 are set in Settings by the test.
 using System.IO;
 using System.Linq;
 using UnityEngine;

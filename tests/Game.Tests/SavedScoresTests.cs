@@ -1,4 +1,4 @@
-// Job 3: high scores and best times kept through PlayerPrefsX and loaded again by Settings.Start.
+// High scores and best times kept through PlayerPrefsX and loaded again by Settings.Start.
 using System.IO;
 using UnityEngine;
 using Xunit;

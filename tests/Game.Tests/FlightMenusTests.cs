@@ -1,10 +1,10 @@
-// Jobs 13 and 15-18: the first-run dialog, the two HUD menus, the pause menu and the in-flight settings.
+// The first-run dialog, the two HUD menus, the pause menu and the in-flight settings.
 using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class FlightJobsTests
+public class FlightMenusTests
 {
     [Fact]
     public void FirstRunAsksForTheControlsOnceThenOffersMissionOrFreeFlight()
