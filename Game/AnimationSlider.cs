@@ -1,10 +1,5 @@
 using UnityEngine;
-using Boo.Lang;
 
-
-#pragma strict
-#pragma implicit
-#pragma downcast
 /// <summary>
 /// Drives the aileron, elevator and rudder clips from three values kept in -1..1; the sign picks
 /// which clip of each pair plays.

@@ -1,9 +1,5 @@
 using UnityEngine;
-using Boo.Lang;
 
-
-#pragma strict
-#pragma downcast
 /// <summary>
 /// Has no behaviour.
 /// </summary>

@@ -1,10 +1,5 @@
 using UnityEngine;
-using Boo.Lang;
 
-
-#pragma strict
-#pragma implicit
-#pragma downcast
 /// <summary>
 /// Points the camera at the aircraft and puts it back ahead of it when it gets too far away.
 /// </summary>

@@ -1,10 +1,5 @@
 using UnityEngine;
-using Boo.Lang;
 
-
-#pragma strict
-#pragma implicit
-#pragma downcast
 /// <summary>
 /// Handles the landing gear button and the wheel spin on touch, only on the object named "C185F".
 /// </summary>

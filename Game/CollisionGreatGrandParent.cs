@@ -1,10 +1,5 @@
 using UnityEngine;
-using Boo.Lang;
 
-
-#pragma strict
-#pragma implicit
-#pragma downcast
 /// <summary>
 /// Forwards trigger events from this child to the AircraftAnimations on the hierarchy root.
 /// </summary>

@@ -1,10 +1,5 @@
 using UnityEngine;
-using Boo.Lang;
 
-
-#pragma strict
-#pragma implicit
-#pragma downcast
 /// <summary>
 /// Forwards trigger events to AircraftAnimations two levels up; needs a parent and a grandparent.
 /// </summary>

@@ -1,10 +1,5 @@
 using UnityEngine;
-using Boo.Lang;
 
-
-#pragma strict
-#pragma implicit
-#pragma downcast
 /// <summary>
 /// Forwards trigger events to AircraftAnimations on the direct parent, which must exist when Start
 /// runs.

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
 
 /// <summary>
 /// Pause menu drawn with immediate-mode GUI. All sizes are authored for a 1600-pixel-tall screen

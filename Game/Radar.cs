@@ -1,9 +1,5 @@
 using UnityEngine;
 using System;
-using UnityScript;
-using Boo;
-using Boo.Lang;
-using UnityScript.Lang;
 
 [Serializable]
 [ExecuteInEditMode()]

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using BindingFlags = System.Reflection.BindingFlags;
 
 [System.Serializable()]
 public class SettingsMenu : MonoBehaviour {

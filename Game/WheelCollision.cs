@@ -1,10 +1,5 @@
 using UnityEngine;
-using Boo.Lang;
 
-
-#pragma strict
-#pragma implicit
-#pragma downcast
 /// <summary>
 /// Makes this wheel's sphere collider a trigger and reports its contacts to AircraftAnimations on
 /// the hierarchy root.

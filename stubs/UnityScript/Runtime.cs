@@ -3,12 +3,6 @@
 using System;
 using System.Collections;
 
-namespace Boo.Lang
-{
-    // the scripts import Boo.Lang and Boo without using anything in them
-    internal static class Namespace { }
-}
-
 namespace Boo.Lang.Runtime
 {
     public static class RuntimeServices
