@@ -92,51 +92,51 @@ public class GameLoader : MonoBehaviour
 
     public GameObject missionModuleObject;
 
-    private FollowShadow tempScript1;
+    private FollowShadow blobFollowShadow;
 
-    private CameraDrag tempScript1c;
+    private CameraDrag cameraFirstDrag;
 
-    private CameraFlyBy tempScript3;
+    private CameraFlyBy cameraFlyBy;
 
-    private MouseOrbit tempScript4;
+    private MouseOrbit cameraMainOrbit;
 
-    private PinchAndDrag tempScript5;
+    private PinchAndDrag cameraMainPinch;
 
-    private Radar tempScript6;
+    private Radar cameraMapRadar;
 
-    private FollowObject tempScript7;
+    private FollowObject cameraMapFollow;
 
-    private CameraDrag tempScript8;
+    private CameraDrag cameraTailDrag;
 
-    private CameraDrag tempScript9;
+    private CameraDrag cameraVCDrag;
 
-    private MouseCameraDrag tempScript10;
+    private MouseCameraDrag cameraVCMouseDrag;
 
-    private CameraDrag tempScript11;
+    private CameraDrag cameraWingDrag;
 
-    private CameraDrag tempScript11a;
+    private CameraDrag cameraNoseDrag;
 
-    private CameraDrag tempScript11b;
+    private CameraDrag cameraBeaconDrag;
 
-    private DomeFollow tempScript12;
+    private DomeFollow domeFollow;
 
-    private GameManager tempScriptGameManager;
+    private GameManager gameManager;
 
-    private GameMenuLeft tempScript14;
+    private GameMenuLeft menuLeft;
 
-    private GameMenuRight tempScript15;
+    private GameMenuRight menuRight;
 
-    private GameSettingsMenu tempScript16;
+    private GameSettingsMenu menuSettings;
 
-    private TerrainShifter tempScript17;
+    private TerrainShifter terrainShifter;
 
-    private TerrainGenerator tempScript18;
+    private TerrainGenerator terrainGenerator;
 
-    private MissionModule tempScriptMission;
+    private MissionModule missionModule;
 
     private AircraftConfig tempConfig;
 
-    private SmallRadar tempRadar;
+    private SmallRadar smallRadar;
 
     public GameObject[] camerasToReset;
 
@@ -196,28 +196,28 @@ public class GameLoader : MonoBehaviour
         shifterObject = null;
         terrainObject = null;
         missionModuleObject = null;
-        tempScript1 = null;
-        tempScript3 = null;
-        tempScript4 = null;
-        tempScript5 = null;
-        tempScript6 = null;
-        tempScript7 = null;
-        tempScript8 = null;
-        tempScript9 = null;
-        tempScript10 = null;
-        tempScript11 = null;
-        tempScript11a = null;
-        tempScript11b = null;
-        tempScript12 = null;
-        tempScriptGameManager = null;
-        tempScript14 = null;
-        tempScript15 = null;
-        tempScript16 = null;
-        tempScript17 = null;
-        tempScript18 = null;
-        tempScriptMission = null;
+        blobFollowShadow = null;
+        cameraFlyBy = null;
+        cameraMainOrbit = null;
+        cameraMainPinch = null;
+        cameraMapRadar = null;
+        cameraMapFollow = null;
+        cameraTailDrag = null;
+        cameraVCDrag = null;
+        cameraVCMouseDrag = null;
+        cameraWingDrag = null;
+        cameraNoseDrag = null;
+        cameraBeaconDrag = null;
+        domeFollow = null;
+        gameManager = null;
+        menuLeft = null;
+        menuRight = null;
+        menuSettings = null;
+        terrainShifter = null;
+        terrainGenerator = null;
+        missionModule = null;
         tempConfig = null;
-        tempRadar = null;
+        smallRadar = null;
         camerasToReset = null;
         blobObjectShadowMat = null;
         domeMat = null;
@@ -235,13 +235,13 @@ public class GameLoader : MonoBehaviour
             switch (liveryNo)
             {
             case 0:
-                aircraft = (GameObject)Instantiate((GameObject)Resources.Load("Prefab/Aircraft/C185F/NEWC185FYellow", typeof(GameObject)), new Vector3(0, 0, 0), new Quaternion((float)0, 180, (float)0, (float)0));
+                aircraft = (GameObject)Instantiate(Resources.Load("Prefab/Aircraft/C185F/NEWC185FYellow", typeof(GameObject)), new Vector3(0, 0, 0), new Quaternion(0, 180, 0, 0));
                 break;
             case 1:
-                aircraft = (GameObject)Instantiate((GameObject)Resources.Load("Prefab/Aircraft/C185F/NEWC185FRed", typeof(GameObject)), new Vector3(0, 0, 0), new Quaternion((float)0, 180, (float)0, (float)0));
+                aircraft = (GameObject)Instantiate(Resources.Load("Prefab/Aircraft/C185F/NEWC185FRed", typeof(GameObject)), new Vector3(0, 0, 0), new Quaternion(0, 180, 0, 0));
                 break;
             case 2:
-                aircraft = (GameObject)Instantiate((GameObject)Resources.Load("Prefab/Aircraft/C185F/NEWC185FGreen", typeof(GameObject)), new Vector3(0, 0, 0), new Quaternion((float)0, 180, (float)0, (float)0));
+                aircraft = (GameObject)Instantiate(Resources.Load("Prefab/Aircraft/C185F/NEWC185FGreen", typeof(GameObject)), new Vector3(0, 0, 0), new Quaternion(0, 180, 0, 0));
                 break;
             }
 
@@ -251,13 +251,13 @@ public class GameLoader : MonoBehaviour
             switch (liveryNo)
             {
             case 0:
-                aircraft = (GameObject)Instantiate((GameObject)Resources.Load("Prefab/Aircraft/Waco/NEWWACOBlack", typeof(GameObject)), new Vector3(0, 0, 0), new Quaternion(0, 180, (float)0, (float)0));
+                aircraft = (GameObject)Instantiate(Resources.Load("Prefab/Aircraft/Waco/NEWWACOBlack", typeof(GameObject)), new Vector3(0, 0, 0), new Quaternion(0, 180, 0, 0));
                 break;
             case 1:
-                aircraft = (GameObject)Instantiate((GameObject)Resources.Load("Prefab/Aircraft/Waco/NEWWACORed", typeof(GameObject)), new Vector3(0, 0, 0), new Quaternion(0, 180, (float)0, (float)0));
+                aircraft = (GameObject)Instantiate(Resources.Load("Prefab/Aircraft/Waco/NEWWACORed", typeof(GameObject)), new Vector3(0, 0, 0), new Quaternion(0, 180, 0, 0));
                 break;
             case 2:
-                aircraft = (GameObject)Instantiate((GameObject)Resources.Load("Prefab/Aircraft/Waco/NEWWACOYellow", typeof(GameObject)), new Vector3(0, 0, 0), new Quaternion((float)0, 180, (float)0, (float)0));
+                aircraft = (GameObject)Instantiate(Resources.Load("Prefab/Aircraft/Waco/NEWWACOYellow", typeof(GameObject)), new Vector3(0, 0, 0), new Quaternion(0, 180, 0, 0));
                 break;
             }
 
@@ -267,13 +267,13 @@ public class GameLoader : MonoBehaviour
             switch (liveryNo)
             {
             case 0:
-                aircraft = (GameObject)Instantiate((GameObject)Resources.Load("Prefab/Aircraft/C337H/NEWC337HBlue", typeof(GameObject)), new Vector3(0, 0, 0), new Quaternion((float)0, 180, (float)0, (float)0));
+                aircraft = (GameObject)Instantiate(Resources.Load("Prefab/Aircraft/C337H/NEWC337HBlue", typeof(GameObject)), new Vector3(0, 0, 0), new Quaternion(0, 180, 0, 0));
                 break;
             case 1:
-                aircraft = (GameObject)Instantiate((GameObject)Resources.Load("Prefab/Aircraft/C337H/NEWC337HMilitary", typeof(GameObject)), new Vector3(0, 0, 0), new Quaternion((float)0, 180, (float)0, (float)0));
+                aircraft = (GameObject)Instantiate(Resources.Load("Prefab/Aircraft/C337H/NEWC337HMilitary", typeof(GameObject)), new Vector3(0, 0, 0), new Quaternion(0, 180, 0, 0));
                 break;
             case 2:
-                aircraft = (GameObject)Instantiate((GameObject)Resources.Load("Prefab/Aircraft/C337H/NEWC337HRed", typeof(GameObject)), new Vector3(0, 0, 0), new Quaternion((float)0, 180, (float)0, (float)0));
+                aircraft = (GameObject)Instantiate(Resources.Load("Prefab/Aircraft/C337H/NEWC337HRed", typeof(GameObject)), new Vector3(0, 0, 0), new Quaternion(0, 180, 0, 0));
                 break;
             }
 
@@ -283,10 +283,10 @@ public class GameLoader : MonoBehaviour
             switch (liveryNo)
             {
             case 0:
-                aircraft = (GameObject)Instantiate((GameObject)Resources.Load("Prefab/Aircraft/Pitts/NEWPittsRed", typeof(GameObject)), new Vector3(0, 0, 0), new Quaternion((float)0, 180, (float)0, (float)0));
+                aircraft = (GameObject)Instantiate(Resources.Load("Prefab/Aircraft/Pitts/NEWPittsRed", typeof(GameObject)), new Vector3(0, 0, 0), new Quaternion(0, 180, 0, 0));
                 break;
             case 1:
-                aircraft = (GameObject)Instantiate((GameObject)Resources.Load("Prefab/Aircraft/Pitts/NEWPittsBlue", typeof(GameObject)), new Vector3(0, 0, 0), new Quaternion((float)0, 180, (float)0, (float)0));
+                aircraft = (GameObject)Instantiate(Resources.Load("Prefab/Aircraft/Pitts/NEWPittsBlue", typeof(GameObject)), new Vector3(0, 0, 0), new Quaternion(0, 180, 0, 0));
                 break;
             }
 
@@ -301,22 +301,22 @@ public class GameLoader : MonoBehaviour
         switch (dome)
         {
         case 0:
-            cieloObject = (GameObject)Instantiate((GameObject)Resources.Load("Prefab/Domes/SunnyDusk", typeof(GameObject)), pos, rotDome);
+            cieloObject = (GameObject)Instantiate(Resources.Load("Prefab/Domes/SunnyDusk", typeof(GameObject)), pos, rotDome);
             break;
         case 1:
-            cieloObject = (GameObject)Instantiate((GameObject)Resources.Load("Prefab/Domes/SunnyNoon", typeof(GameObject)), pos, rotDome);
+            cieloObject = (GameObject)Instantiate(Resources.Load("Prefab/Domes/SunnyNoon", typeof(GameObject)), pos, rotDome);
             break;
         case 2:
-            cieloObject = (GameObject)Instantiate((GameObject)Resources.Load("Prefab/Domes/SunnyDusk", typeof(GameObject)), pos, rotDome);
+            cieloObject = (GameObject)Instantiate(Resources.Load("Prefab/Domes/SunnyDusk", typeof(GameObject)), pos, rotDome);
             break;
         case 3:
-            cieloObject = (GameObject)Instantiate((GameObject)Resources.Load("Prefab/Domes/CloudyDusk", typeof(GameObject)), pos, rotDome);
+            cieloObject = (GameObject)Instantiate(Resources.Load("Prefab/Domes/CloudyDusk", typeof(GameObject)), pos, rotDome);
             break;
         case 4:
-            cieloObject = (GameObject)Instantiate((GameObject)Resources.Load("Prefab/Domes/CloudyNoon", typeof(GameObject)), pos, rotDome);
+            cieloObject = (GameObject)Instantiate(Resources.Load("Prefab/Domes/CloudyNoon", typeof(GameObject)), pos, rotDome);
             break;
         case 5:
-            cieloObject = (GameObject)Instantiate((GameObject)Resources.Load("Prefab/Domes/CloudyDusk", typeof(GameObject)), pos, rotDome);
+            cieloObject = (GameObject)Instantiate(Resources.Load("Prefab/Domes/CloudyDusk", typeof(GameObject)), pos, rotDome);
             break;
         }
 
@@ -336,25 +336,21 @@ public class GameLoader : MonoBehaviour
     public virtual void Start()
     {
         // This must run first. Nearly every step below goes through the component references it
-        // caches, including tempScript14 in the next few lines.
+        // caches, including menuLeft in the next few lines.
         loadScripts();
-        Vector3 aircraftStartingPos;
-        aircraftStartingPos = new Vector3(0, 0, 0);
-        Quaternion rotation180;
-        rotation180 = new Quaternion((float)0, 180, (float)0, (float)0);
+        Vector3 aircraftStartingPos = new Vector3(0, 0, 0);
         gameSettings = GameObject.Find("GameSettings");
         if (gameSettings != null)
         {
             tempSettings = (Settings)gameSettings.GetComponent("Settings");
             if (tempSettings.acceleratorEnabled)
             {
-                tempScript14.accelEnabled = true;
+                menuLeft.accelEnabled = true;
             }
         }
 
         //FIM IF
-        Quaternion rotDome;
-        rotDome = new Quaternion(0, 0, 0, 0);
+        Quaternion rotDome = new Quaternion(0, 0, 0, 0);
         if (gameSettings != null)
         {
             // The sky index packs two choices into one number: selectedWeather + 3 *
@@ -368,7 +364,7 @@ public class GameLoader : MonoBehaviour
         }
 
         //FIM IF
-        cieloObject.transform.rotation = Quaternion.LookRotation(new Vector3((float)0, 270, (float)0));
+        cieloObject.transform.rotation = Quaternion.LookRotation(new Vector3(0, 270, 0));
         // movableObjectsDown has fixed slots. 0 and 1 are the airports (filled in setAirports), 2
         // is this dome, and 3 onward are terrain objects that must each carry a TerrainGenerator.
         // The starting-point shift below moves every slot, so all slots must be filled before
@@ -376,9 +372,9 @@ public class GameLoader : MonoBehaviour
         movableObjectsDown[2] = cieloObject;
         foreach (Transform objetoFilho in cieloObject.transform)
         {
-            if (((GameObject)objetoFilho.gameObject).name == "LensFlare")
+            if (objetoFilho.gameObject.name == "LensFlare")
             {
-                lensFlare = ((Component)objetoFilho).gameObject;
+                lensFlare = objetoFilho.gameObject;
             }
         }
 
@@ -386,15 +382,15 @@ public class GameLoader : MonoBehaviour
         // "LensFlareSUN". setLight moves the first and toggles the second for every weather case.
         foreach (Transform objetoFilho in lensFlare.transform)
         {
-            if (((GameObject)objetoFilho.gameObject).name == "LensFlareSUN")
+            if (objetoFilho.gameObject.name == "LensFlareSUN")
             {
-                sunLensFlare = ((Component)objetoFilho).gameObject;
+                sunLensFlare = objetoFilho.gameObject;
             }
         }
 
-        tempScript12 = (DomeFollow)cieloObject.GetComponent("DomeFollow");
-        tempScriptGameManager.objectCollection[16] = cieloObject.transform;
-        tempScript18.dome = cieloObject;
+        domeFollow = (DomeFollow)cieloObject.GetComponent("DomeFollow");
+        gameManager.objectCollection[16] = cieloObject.transform;
+        terrainGenerator.dome = cieloObject;
         // The light component must be cached before setLight, and before applySettings switches
         // shadows on or off.
         lightComponent = (Light)lightObject.GetComponent("Light");
@@ -414,8 +410,8 @@ public class GameLoader : MonoBehaviour
         {
             tempSettings = (Settings)gameSettings.GetComponent("Settings");
             instantiateAircraft(tempSettings.selectedAircraft, tempSettings.selectedLivery);
-            tempScriptMission.aircraftSelected = tempSettings.selectedAircraft;
-            tempScriptGameManager.aircraftSelected = tempSettings.selectedAircraft;
+            missionModule.aircraftSelected = tempSettings.selectedAircraft;
+            gameManager.aircraftSelected = tempSettings.selectedAircraft;
         }
         else
         {
@@ -425,8 +421,8 @@ public class GameLoader : MonoBehaviour
             if (aircraft == null)
             {
                 instantiateAircraft(avion, livery);
-                tempScriptMission.aircraftSelected = avion;
-                tempScriptGameManager.aircraftSelected = avion;
+                missionModule.aircraftSelected = avion;
+                gameManager.aircraftSelected = avion;
             }
         }
 
@@ -510,7 +506,7 @@ public class GameLoader : MonoBehaviour
         // aircraftCamerasRot need at least as many entries as camerasToReset.
         setAircraftCameras();
         int j;
-        for (j = 0; j < ((System.Array)childrenForAircraft).Length; j++)
+        for (j = 0; j < childrenForAircraft.Length; j++)
         {
             // These children are parented after their cameras are placed. From here on they move
             // with the aircraft.
@@ -518,13 +514,13 @@ public class GameLoader : MonoBehaviour
         }
 
         //FIM FOR
-        AircraftAnimations myScript20;
+        AircraftAnimations aircraftAnimations;
         // tempSettings is only set when GameSettings exists. Without it, the sound flag on the
         // animations is left as it is.
         if (tempSettings != null)
         {
-            myScript20 = (AircraftAnimations)aircraft.GetComponent("AircraftAnimations");
-            myScript20.soundEnabled = tempSettings.soundEnabled;
+            aircraftAnimations = (AircraftAnimations)aircraft.GetComponent("AircraftAnimations");
+            aircraftAnimations.soundEnabled = tempSettings.soundEnabled;
         }
 
         //FIM IF
@@ -535,7 +531,7 @@ public class GameLoader : MonoBehaviour
         setAirports();
         PatternSetter patternSetterScript = null;
         int i = 0;
-        for (i = 0; i < ((System.Array)patternSetters).Length; i++)
+        for (i = 0; i < patternSetters.Length; i++)
         {
             patternSetterScript = (PatternSetter)patternSetters[i].GetComponent("PatternSetter");
             patternSetterScript.externalStart(scenerySettingsObject);
@@ -549,7 +545,7 @@ public class GameLoader : MonoBehaviour
             applySettings();
             if (tempSettings.startingPoint == 1)
             {
-                for (i = 0; i < ((System.Array)movableObjectsDown).Length; i++)
+                for (i = 0; i < movableObjectsDown.Length; i++)
                 {
                     // For the alternate starting point, the world (airports, dome, terrain) is
                     // lowered by 1000 units rather than the plane being raised. heightAdjustment
@@ -560,7 +556,7 @@ public class GameLoader : MonoBehaviour
                     movableObjectsDown[i].transform.position = newv;
                 }
 
-                tempScript14.heightAdjustment = tempScript14.heightAdjustment + 1000;
+                menuLeft.heightAdjustment = menuLeft.heightAdjustment + 1000;
                 Rigidbody tempPlaneScript = (Rigidbody)aircraft.GetComponent("Rigidbody");
                 Vector3 v3direction;
                 Vector3 v3rotation;
@@ -573,8 +569,7 @@ public class GameLoader : MonoBehaviour
             }
 
             //FIM IF
-            Projector tempProjector;
-            tempProjector = (Projector)blobObject.GetComponent("Projector");
+            Projector tempProjector = (Projector)blobObject.GetComponent("Projector");
             // The blob shadow projector is sized per aircraft. An index outside 0 to 3 keeps the
             // projector's current size.
             switch (tempSettings.selectedAircraft)
@@ -650,18 +645,18 @@ public class GameLoader : MonoBehaviour
                 // The amount is added to heightAdjustment, so it stacks with the +1000 from the
                 // alternate starting point. For example, scenery 2 with starting point 1 gives
                 // 1000 + 1300 = 2300. startingHeight itself is set only to the scenery value.
-                tempScript14.heightAdjustment = tempScript14.heightAdjustment + 500;
-                tempScript14.startingHeight = 500;
+                menuLeft.heightAdjustment = menuLeft.heightAdjustment + 500;
+                menuLeft.startingHeight = 500;
                 joyScript.startingHeight = 500;
                 break;
             case 1:
-                tempScript14.heightAdjustment = tempScript14.heightAdjustment + 800;
-                tempScript14.startingHeight = 800;
+                menuLeft.heightAdjustment = menuLeft.heightAdjustment + 800;
+                menuLeft.startingHeight = 800;
                 joyScript.startingHeight = 800;
                 break;
             case 2:
-                tempScript14.heightAdjustment = tempScript14.heightAdjustment + 1300;
-                tempScript14.startingHeight = 1300;
+                menuLeft.heightAdjustment = menuLeft.heightAdjustment + 1300;
+                menuLeft.startingHeight = 1300;
                 joyScript.startingHeight = 1300;
                 break;
             }
@@ -671,18 +666,18 @@ public class GameLoader : MonoBehaviour
             switch (escenario)
             {
             case 0:
-                tempScript14.heightAdjustment = tempScript14.heightAdjustment + 500;
-                tempScript14.startingHeight = 500;
+                menuLeft.heightAdjustment = menuLeft.heightAdjustment + 500;
+                menuLeft.startingHeight = 500;
                 joyScript.startingHeight = 500;
                 break;
             case 1:
-                tempScript14.heightAdjustment = tempScript14.heightAdjustment + 800;
-                tempScript14.startingHeight = 800;
+                menuLeft.heightAdjustment = menuLeft.heightAdjustment + 800;
+                menuLeft.startingHeight = 800;
                 joyScript.startingHeight = 800;
                 break;
             case 2:
-                tempScript14.heightAdjustment = tempScript14.heightAdjustment + 1300;
-                tempScript14.startingHeight = 1300;
+                menuLeft.heightAdjustment = menuLeft.heightAdjustment + 1300;
+                menuLeft.startingHeight = 1300;
                 joyScript.startingHeight = 1300;
                 break;
             }
@@ -693,29 +688,29 @@ public class GameLoader : MonoBehaviour
     //FIM VOID START
     public virtual void setAircraft()
     {
-        tempScript1.initialize(aircraft);
-        tempScript1c.setTarget(aircraft);
-        tempScript3.initialize(aircraft);
-        tempScript4.initialize(aircraft);
-        tempScript5.setTarget(aircraft);
-        tempScript6.setAircraft(aircraft);
-        tempScript7.initialize(aircraft);
-        tempScript8.setTarget(aircraft);
-        tempScript9.setTarget(aircraft);
-        tempScript10.initialize(aircraft);
-        tempScript11.setTarget(aircraft);
-        tempScript11a.setTarget(aircraft);
-        tempScript11b.setTarget(aircraft);
-        tempScript12.initialize(aircraft);
-        tempScriptGameManager.initialize(aircraft);
-        tempScript14.initialize(aircraft);
-        tempScript15.initialize(aircraft);
-        tempScript16.initialize(aircraft);
-        tempScript17.setAircraft(aircraft);
-        tempScript18.initialize(aircraft);
+        blobFollowShadow.initialize(aircraft);
+        cameraFirstDrag.setTarget(aircraft);
+        cameraFlyBy.initialize(aircraft);
+        cameraMainOrbit.initialize(aircraft);
+        cameraMainPinch.setTarget(aircraft);
+        cameraMapRadar.setAircraft(aircraft);
+        cameraMapFollow.initialize(aircraft);
+        cameraTailDrag.setTarget(aircraft);
+        cameraVCDrag.setTarget(aircraft);
+        cameraVCMouseDrag.initialize(aircraft);
+        cameraWingDrag.setTarget(aircraft);
+        cameraNoseDrag.setTarget(aircraft);
+        cameraBeaconDrag.setTarget(aircraft);
+        domeFollow.initialize(aircraft);
+        gameManager.initialize(aircraft);
+        menuLeft.initialize(aircraft);
+        menuRight.initialize(aircraft);
+        menuSettings.initialize(aircraft);
+        terrainShifter.setAircraft(aircraft);
+        terrainGenerator.initialize(aircraft);
         qualitySettings.setAircraft(aircraft);
-        tempScriptMission.setAircraft(aircraft);
-        tempRadar.setAircraft(aircraft);
+        missionModule.setAircraft(aircraft);
+        smallRadar.setAircraft(aircraft);
     }
 
     //FIM VOID SETAIRCRAFT
@@ -726,20 +721,20 @@ public class GameLoader : MonoBehaviour
         pos = new Vector3(0, 0, 0);
         // Both airports spawn at the origin with a 270-degree X rotation. They are written into
         // slots 0 and 1 of movableObjectsDown, as the starting-point shift expects.
-        rot = Quaternion.Euler(270, (float)0, (float)0);
+        rot = Quaternion.Euler(270, 0, 0);
         airportA = (GameObject)Instantiate(airport1prefab, pos, rot);
         airportB = (GameObject)Instantiate(airport2prefab, pos, rot);
         movableObjectsDown[0] = airportA;
         movableObjectsDown[1] = airportB;
         // All four consumers receive the same two airport instances, in the same A, B order.
-        tempScriptGameManager.setAirports(airportA, airportB);
-        tempScript17.setAirports(airportA, airportB);
-        tempScript18.setAirports(airportA, airportB);
-        tempScriptMission.setAirports(airportA, airportB);
+        gameManager.setAirports(airportA, airportB);
+        terrainShifter.setAirports(airportA, airportB);
+        terrainGenerator.setAirports(airportA, airportB);
+        missionModule.setAirports(airportA, airportB);
         int i;
         // Slots 0 to 2 (airports and dome) are skipped. Only slot 3 and above are treated as
         // terrain and given the scenery object.
-        for (i = 3; (int)i < movableObjectsDown.Length; i++)
+        for (i = 3; i < movableObjectsDown.Length; i++)
         {
             TerrainGenerator terrainScript = (TerrainGenerator)movableObjectsDown[i].GetComponent("TerrainGenerator");
             terrainScript.setTerrainObjects(scenerySettingsObject);
@@ -752,7 +747,7 @@ public class GameLoader : MonoBehaviour
     public virtual void setAircraftCameras()
     {
         int i;
-        for (i = 0; i < ((System.Array)camerasToReset).Length; i++)
+        for (i = 0; i < camerasToReset.Length; i++)
         {
             // camerasToReset[i] takes entry i of both config arrays, so the order of the cameras
             // must match the order in the config.
@@ -764,31 +759,31 @@ public class GameLoader : MonoBehaviour
     //LOAD SCRIPTSSSSSSSSS
     public virtual void loadScripts()
     {
-        tempScript1 = (FollowShadow)blobObject.GetComponent("FollowShadow");
-        tempScript1c = (CameraDrag)cameraFirstObject.GetComponent("CameraDrag");
-        tempScript3 = (CameraFlyBy)cameraFlyByObject.GetComponent("CameraFlyBy");
-        tempScript4 = (MouseOrbit)cameraMainObject.GetComponent("MouseOrbit");
-        tempScript5 = (PinchAndDrag)cameraMainObject.GetComponent("PinchAndDrag");
-        tempScript6 = (Radar)cameraMapObject.GetComponent("Radar");
-        tempScript7 = (FollowObject)cameraMapObject.GetComponent("FollowObject");
-        tempScript8 = (CameraDrag)cameraTailObject.GetComponent("CameraDrag");
-        tempScript9 = (CameraDrag)cameraVCObject.GetComponent("CameraDrag");
-        tempScript10 = (MouseCameraDrag)cameraVCObject.GetComponent("MouseCameraDrag");
-        tempScript11 = (CameraDrag)cameraWingObject.GetComponent("CameraDrag");
-        tempScript11a = (CameraDrag)cameraNoseObject.GetComponent("CameraDrag");
-        tempScript11b = (CameraDrag)cameraBeaconObject.GetComponent("CameraDrag");
-        tempScriptGameManager = (GameManager)gameManagerObject.GetComponent("GameManager");
-        tempScript14 = (GameMenuLeft)menuLeftObject.GetComponent("GameMenuLeft");
-        tempScript15 = (GameMenuRight)menuRightObject.GetComponent("GameMenuRight");
-        tempScript16 = (GameSettingsMenu)menuSettingsObject.GetComponent("GameSettingsMenu");
-        tempScript17 = (TerrainShifter)shifterObject.GetComponent("TerrainShifter");
-        tempScript18 = (TerrainGenerator)terrainObject.GetComponent("TerrainGenerator");
-        tempScriptMission = (MissionModule)missionModuleObject.GetComponent("MissionModule");
+        blobFollowShadow = (FollowShadow)blobObject.GetComponent("FollowShadow");
+        cameraFirstDrag = (CameraDrag)cameraFirstObject.GetComponent("CameraDrag");
+        cameraFlyBy = (CameraFlyBy)cameraFlyByObject.GetComponent("CameraFlyBy");
+        cameraMainOrbit = (MouseOrbit)cameraMainObject.GetComponent("MouseOrbit");
+        cameraMainPinch = (PinchAndDrag)cameraMainObject.GetComponent("PinchAndDrag");
+        cameraMapRadar = (Radar)cameraMapObject.GetComponent("Radar");
+        cameraMapFollow = (FollowObject)cameraMapObject.GetComponent("FollowObject");
+        cameraTailDrag = (CameraDrag)cameraTailObject.GetComponent("CameraDrag");
+        cameraVCDrag = (CameraDrag)cameraVCObject.GetComponent("CameraDrag");
+        cameraVCMouseDrag = (MouseCameraDrag)cameraVCObject.GetComponent("MouseCameraDrag");
+        cameraWingDrag = (CameraDrag)cameraWingObject.GetComponent("CameraDrag");
+        cameraNoseDrag = (CameraDrag)cameraNoseObject.GetComponent("CameraDrag");
+        cameraBeaconDrag = (CameraDrag)cameraBeaconObject.GetComponent("CameraDrag");
+        gameManager = (GameManager)gameManagerObject.GetComponent("GameManager");
+        menuLeft = (GameMenuLeft)menuLeftObject.GetComponent("GameMenuLeft");
+        menuRight = (GameMenuRight)menuRightObject.GetComponent("GameMenuRight");
+        menuSettings = (GameSettingsMenu)menuSettingsObject.GetComponent("GameSettingsMenu");
+        terrainShifter = (TerrainShifter)shifterObject.GetComponent("TerrainShifter");
+        terrainGenerator = (TerrainGenerator)terrainObject.GetComponent("TerrainGenerator");
+        missionModule = (MissionModule)missionModuleObject.GetComponent("MissionModule");
         // qualitySettings and the camera changer used in Start are the same ChangeCamerasFINAL
         // component.
         qualitySettings = (ChangeCamerasFINAL)cameraChangerObject.GetComponent("ChangeCamerasFINAL");
         // The small radar lives on the left menu object, not on a camera.
-        tempRadar = (SmallRadar)menuLeftObject.GetComponent("SmallRadar");
+        smallRadar = (SmallRadar)menuLeftObject.GetComponent("SmallRadar");
     }
 
     //SCENERY LOAD SETTINGS
@@ -799,13 +794,13 @@ public class GameLoader : MonoBehaviour
         switch (counter)
         {
         case 0:
-            scenerySettingsObject = (GameObject)Instantiate((GameObject)Resources.Load("Prefab/Sceneries/SceneryA/ScenarioSettingsA", typeof(GameObject)), new Vector3(0, 0, 0), new Quaternion(0, 0, 0, 0));
+            scenerySettingsObject = (GameObject)Instantiate(Resources.Load("Prefab/Sceneries/SceneryA/ScenarioSettingsA", typeof(GameObject)), new Vector3(0, 0, 0), new Quaternion(0, 0, 0, 0));
             break;
         case 1:
-            scenerySettingsObject = (GameObject)Instantiate((GameObject)Resources.Load("Prefab/Sceneries/SceneryB/ScenarioSettingsB", typeof(GameObject)), new Vector3(0, 0, 0), new Quaternion(0, 0, 0, 0));
+            scenerySettingsObject = (GameObject)Instantiate(Resources.Load("Prefab/Sceneries/SceneryB/ScenarioSettingsB", typeof(GameObject)), new Vector3(0, 0, 0), new Quaternion(0, 0, 0, 0));
             break;
         case 2:
-            scenerySettingsObject = (GameObject)Instantiate((GameObject)Resources.Load("Prefab/Sceneries/SceneryC/ScenarioSettingsC", typeof(GameObject)), new Vector3(0, 0, 0), new Quaternion(0, 0, 0, 0));
+            scenerySettingsObject = (GameObject)Instantiate(Resources.Load("Prefab/Sceneries/SceneryC/ScenarioSettingsC", typeof(GameObject)), new Vector3(0, 0, 0), new Quaternion(0, 0, 0, 0));
             break;
         }
     }
@@ -845,11 +840,11 @@ public class GameLoader : MonoBehaviour
             lightObject.transform.rotation = Quaternion.Euler(15.73243f, 234.3081f, 181.1934f);
             lightComponent.color = new Color(0.698f, 0.698f, 0.698f, 0.5f);
             lightComponent.intensity = 1;
-            RenderSettings.fogColor = new Color(0.6117f, 0.6274f, (float)1, (float)1);
-            RenderSettings.ambientLight = new Color(0.349f, 0.4901f, 0.7647f, (float)1);
+            RenderSettings.fogColor = new Color(0.6117f, 0.6274f, 1, 1);
+            RenderSettings.ambientLight = new Color(0.349f, 0.4901f, 0.7647f, 1);
             lensFlare.transform.position = new Vector3(18084.65f, 2663.401f, 11781.08f);
             sunLensFlare.active = true;
-            domeMat.SetColor("_Color", new Color(0.9411f, 0.9411f, 0.9411f, (float)1));
+            domeMat.SetColor("_Color", new Color(0.9411f, 0.9411f, 0.9411f, 1));
             // Cases 0 and 3 turn the dome and the light 180 degrees about the world Y axis through
             // the origin. This is applied after Start has already set the dome's rotation, and the
             // lens flare, as a child of the dome, turns with it.
@@ -859,58 +854,58 @@ public class GameLoader : MonoBehaviour
         case 1:
             lightObject.transform.position = new Vector3(11305.35f, 9299.563f, 8471.171f);
             lightObject.transform.rotation = Quaternion.Euler(53.17337f, 235.7906f, 181.9834f);
-            lightComponent.color = new Color(0.898f, 0.898f, 0.898f, (float)1);
+            lightComponent.color = new Color(0.898f, 0.898f, 0.898f, 1);
             lightComponent.intensity = 1.09f;
-            RenderSettings.fogColor = new Color(0.5921f, 0.7098f, 0.949f, (float)1);
-            RenderSettings.ambientLight = new Color(0.196f, 0.2313f, 0.3372f, (float)1);
+            RenderSettings.fogColor = new Color(0.5921f, 0.7098f, 0.949f, 1);
+            RenderSettings.ambientLight = new Color(0.196f, 0.2313f, 0.3372f, 1);
             // Noon cases (1 and 4) hide the sun flare and leave the lens flare where it is.
             sunLensFlare.active = false;
-            domeMat.SetColor("_Color", new Color((float)1, (float)1, (float)1, (float)1));
+            domeMat.SetColor("_Color", new Color(1, 1, 1, 1));
             break;
         case 2:
             lightObject.transform.position = new Vector3(16461.85f, 3078.904f, 16889.93f);
             lightObject.transform.rotation = Quaternion.Euler(15.73243f, 234.3081f, 181.1934f);
             lightComponent.color = new Color(0.698f, 0.698f, 0.698f, 0.5f);
             lightComponent.intensity = 1;
-            RenderSettings.fogColor = new Color(0.7294f, 0.7215f, 0.5176f, (float)1);
-            RenderSettings.ambientLight = new Color(0.2666f, 0.2549f, 0.2117f, (float)1);
+            RenderSettings.fogColor = new Color(0.7294f, 0.7215f, 0.5176f, 1);
+            RenderSettings.ambientLight = new Color(0.2666f, 0.2549f, 0.2117f, 1);
             lensFlare.transform.position = new Vector3(18084.65f, 2663.401f, 11781.08f);
             sunLensFlare.active = true;
-            domeMat.SetColor("_Color", new Color(0.9411f, 0.9411f, 0.9411f, (float)1));
+            domeMat.SetColor("_Color", new Color(0.9411f, 0.9411f, 0.9411f, 1));
             break;
         case 3:
             lightObject.transform.position = new Vector3(16461.85f, 3078.904f, 16889.93f);
             lightObject.transform.rotation = Quaternion.Euler(15.73243f, 234.5376f, 181.235f);
             lightComponent.color = new Color(0.7725f, 0.447f, 0.709f, 0.5f);
             lightComponent.intensity = 1;
-            RenderSettings.fogColor = new Color(0.6117f, 0.6274f, (float)1, (float)1);
-            RenderSettings.ambientLight = new Color(0.349f, 0.4901f, 0.7647f, (float)1);
+            RenderSettings.fogColor = new Color(0.6117f, 0.6274f, 1, 1);
+            RenderSettings.ambientLight = new Color(0.349f, 0.4901f, 0.7647f, 1);
             lensFlare.transform.position = new Vector3(18084.65f, 2663.401f, 11781.08f);
             sunLensFlare.active = true;
-            domeMat.SetColor("_Color", new Color((float)1, (float)1, (float)1, (float)1));
+            domeMat.SetColor("_Color", new Color(1, 1, 1, 1));
             cieloObject.transform.RotateAround(Vector3.zero, Vector3.up, 180);
             lightObject.transform.RotateAround(Vector3.zero, Vector3.up, 180);
             break;
         case 4:
             lightObject.transform.position = new Vector3(11305.35f, 9299.563f, 8471.171f);
             lightObject.transform.rotation = Quaternion.Euler(53.17337f, 235.7906f, 181.9834f);
-            lightComponent.color = new Color(0.7294f, 0.7294f, 0.7294f, (float)1);
+            lightComponent.color = new Color(0.7294f, 0.7294f, 0.7294f, 1);
             lightComponent.intensity = 1.09f;
-            RenderSettings.fogColor = new Color(0.5921f, 0.7098f, 0.949f, (float)1);
-            RenderSettings.ambientLight = new Color(0.2745f, 0.2784f, 0.2941f, (float)1);
+            RenderSettings.fogColor = new Color(0.5921f, 0.7098f, 0.949f, 1);
+            RenderSettings.ambientLight = new Color(0.2745f, 0.2784f, 0.2941f, 1);
             sunLensFlare.active = false;
-            domeMat.SetColor("_Color", new Color(0.7058f, 0.7529f, 0.7725f, (float)1));
+            domeMat.SetColor("_Color", new Color(0.7058f, 0.7529f, 0.7725f, 1));
             break;
         case 5:
             lightObject.transform.position = new Vector3(16461.85f, 3078.904f, 16889.93f);
             lightObject.transform.rotation = Quaternion.Euler(25, 234.3081f, 181.1934f);
             lightComponent.color = new Color(0.5137f, 0.4784f, 0.4274f, 0.5f);
             lightComponent.intensity = 1;
-            RenderSettings.fogColor = new Color(0.7294f, 0.7215f, 0.5176f, (float)1);
-            RenderSettings.ambientLight = new Color(0.2666f, 0.2549f, 0.2117f, (float)1);
+            RenderSettings.fogColor = new Color(0.7294f, 0.7215f, 0.5176f, 1);
+            RenderSettings.ambientLight = new Color(0.2666f, 0.2549f, 0.2117f, 1);
             lensFlare.transform.position = new Vector3(18084.65f, 2663.401f, 11781.08f);
             sunLensFlare.active = true;
-            domeMat.SetColor("_Color", new Color(0.9411f, 0.9411f, 0.9411f, (float)1));
+            domeMat.SetColor("_Color", new Color(0.9411f, 0.9411f, 0.9411f, 1));
             // Dusk cloudy on scenery C gets a darker light color. The first check covers a
             // Settings-driven session, the second covers the inspector fallback.
             if ((tempSettings != null && tempSettings.selectedScenery == 2 && tempSettings.selectedWeather == 2 && tempSettings.selectedClouds == 1))
@@ -935,21 +930,14 @@ public class GameLoader : MonoBehaviour
     //FIM VOID SET LIGHT
     public virtual void setFoliageLight(int val)
     {
-        Color light;
-        light = default(Color);
+        Color light = default(Color);
         Material foliageMat = null;
-        Color foliageNoon;
-        foliageNoon = new Color(0, 0, 0, 0);
-        Color matSunny;
-        matSunny = new Color(1, 1, 1, 1);
-        Color matCloudy;
-        matCloudy = new Color(0.2705f, 0.2705f, 0.2705f, 0);
-        Color foliageDawn;
-        foliageDawn = new Color(0, 0, 0, 0);
-        Color matSunnyDawn;
-        matSunnyDawn = new Color(1, 1, 1, 1);
-        Color matCloudyDawn;
-        matCloudyDawn = new Color(0.2705f, 0.2705f, 0.2705f, 0);
+        Color foliageNoon = new Color(0, 0, 0, 0);
+        Color matSunny = new Color(1, 1, 1, 1);
+        Color matCloudy = new Color(0.2705f, 0.2705f, 0.2705f, 0);
+        Color foliageDawn = new Color(0, 0, 0, 0);
+        Color matSunnyDawn = new Color(1, 1, 1, 1);
+        Color matCloudyDawn = new Color(0.2705f, 0.2705f, 0.2705f, 0);
         switch (val)
         {
         case 0:
