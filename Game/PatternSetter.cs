@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -9,8 +8,8 @@ public class PatternSetter : MonoBehaviour
 	public PatternSetter()
 	{
 		this.maxIterations = 100;
-		this.terrainGrid = (int[,])Array.CreateInstance(typeof(int), new int[]{12, 12});
-		this.mountainGrid = (int[,])Array.CreateInstance(typeof(int), new int[]{12, 12});
+		this.terrainGrid = new int[12, 12];
+		this.mountainGrid = new int[12, 12];
 		this.mountainCoordinates = new ArrayList();
 		this.totalSize = 144;
 		this.minOccupiedRatio = 0.65f;
@@ -45,11 +44,11 @@ public class PatternSetter : MonoBehaviour
 		this.randomize();
 		this.randomizeMountains();
 		this.generateFields();
-		int num = 0;
-		while (num < this.terrain.Length)
+		int i = 0;
+		while (i < this.terrain.Length)
 		{
-			this.setPattern(this.terrain[num]);
-			num++;
+			this.setPattern(this.terrain[i]);
+			i++;
 		}
 	}
 
@@ -68,13 +67,13 @@ public class PatternSetter : MonoBehaviour
 
 	public virtual void randomize()
 	{
-		int num = default(int);
-		int num2 = 1;
-		int num3 = 0;
-		while (num3 < this.terrainGrid.GetLength(0))
+		int texture = default(int);
+		int previous = 1;
+		int row = 0;
+		while (row < this.terrainGrid.GetLength(0))
 		{
-			int num4 = 0;
-			while (num4 < this.terrainGrid.GetLength(1))
+			int col = 0;
+			while (col < this.terrainGrid.GetLength(1))
 			{
 				while (true)
 				{
@@ -82,17 +81,17 @@ public class PatternSetter : MonoBehaviour
 					// availableGroundTextures - 1. The loop redraws until the value differs from
 					// the previous cell in row-major order. With fewer than 3 ground textures,
 					// only 1 can be drawn; after the first cell that loop never exits.
-					num = (int)UnityEngine.Random.Range(1f, (float)this.availableGroundTextures);
-					if (num != num2)
+					texture = (int)UnityEngine.Random.Range(1f, (float)this.availableGroundTextures);
+					if (texture != previous)
 					{
 						break;
 					}
 				}
-				num2 = num;
-				this.terrainGrid[num3, num4] = num;
-				num4++;
+				previous = texture;
+				this.terrainGrid[row, col] = texture;
+				col++;
 			}
-			num3++;
+			row++;
 		}
 	}
 
@@ -100,12 +99,12 @@ public class PatternSetter : MonoBehaviour
 	{
 		// Range(0, 3) truncated gives 0, 1 or 2, so fillMountainsA runs about two times in three.
 		// sceneryNumber 2 always takes the big-shape path, and its rotations are forced to 0.
-		int num = (int)UnityEngine.Random.Range((float)0, (float)3);
+		int choice = (int)UnityEngine.Random.Range(0f, 3f);
 		if (this.tempSceneryStruc.sceneryNumber == 2)
 		{
-			num = 0;
+			choice = 0;
 		}
-		if (num >= 1)
+		if (choice >= 1)
 		{
 			this.fillMountainsA();
 		}
@@ -121,32 +120,19 @@ public class PatternSetter : MonoBehaviour
 	/// </summary>
 	public virtual void fillMountainsB()
 	{
-		int num = (int)UnityEngine.Random.Range((float)0, (float)2);
-		int randomRot = (int)UnityEngine.Random.Range((float)0, (float)4);
+		int shape = (int)UnityEngine.Random.Range(0f, 2f);
+		int randomRot = (int)UnityEngine.Random.Range(0f, 4f);
 		if (this.tempSceneryStruc.sceneryNumber == 2)
 		{
 			randomRot = 0;
 		}
-		PatternSetter patternSetter = this;
-		PatternSetter patternSetter2 = this;
-		object obj = this.bigMountainList[num];
-		if (!(obj is int[,]))
-		{
-			obj = RuntimeServices.Coerce(obj, typeof(int[,]));
-		}
-		patternSetter.checkPlacement(patternSetter2.rotate((int[,])obj, randomRot), 0, 0, num, randomRot);
-		PatternSetter patternSetter3 = this;
-		object obj2 = this.bigMountainList[num];
-		if (!(obj2 is int[,]))
-		{
-			obj2 = RuntimeServices.Coerce(obj2, typeof(int[,]));
-		}
+		this.checkPlacement(this.rotate((int[,])this.bigMountainList[shape], randomRot), 0, 0, shape, randomRot);
 		// The count uses the unrotated shape. Its total cell count matches the rotated one, but
 		// the stamp made by checkPlacement is rotated.
-		patternSetter3.placeMountain((int[,])obj2, 0, 0);
+		this.placeMountain((int[,])this.bigMountainList[shape], 0, 0);
 		// placedMountainsList and mountainRotation receive a second entry for this shape, in
 		// addition to the pair checkPlacement already added.
-		this.placedMountainsList.Add(this.bigMountainList[num]);
+		this.placedMountainsList.Add(this.bigMountainList[shape]);
 		this.mountainRotation.Add(randomRot);
 	}
 
@@ -157,75 +143,73 @@ public class PatternSetter : MonoBehaviour
 	/// </summary>
 	public virtual int[,] rotate(int[,] array, int randomRot)
 	{
-		int num = default(int);
-		int num2 = default(int);
-		int num3 = randomRot;
+		int col = default(int);
 		int[,] result;
-		if (num3 == 0)
+		if (randomRot == 0)
 		{
-			int[,] array2 = (int[,])Array.CreateInstance(typeof(int), new int[]{array.GetLength(0), array.GetLength(1)});
-			int num4 = 0;
-			while (num4 < array2.GetLength(0))
+			int[,] rotated = new int[array.GetLength(0), array.GetLength(1)];
+			int row = 0;
+			while (row < rotated.GetLength(0))
 			{
-				num2 = 0;
-				while (num2 < array2.GetLength(1))
+				col = 0;
+				while (col < rotated.GetLength(1))
 				{
-					array2[num4, num2] = array[num4, num2];
-					num2++;
+					rotated[row, col] = array[row, col];
+					col++;
 				}
-				num4++;
+				row++;
 			}
-			result = array2;
+			result = rotated;
 		}
-		else if (num3 == 1)
+		else if (randomRot == 1)
 		{
-			int[,] array3 = (int[,])Array.CreateInstance(typeof(int), new int[]{array.GetLength(1), array.GetLength(0)});
-			int num5 = 0;
-			while (num5 < array3.GetLength(0))
+			int[,] rotated = new int[array.GetLength(1), array.GetLength(0)];
+			int row = 0;
+			while (row < rotated.GetLength(0))
 			{
-				num2 = 0;
-				while (num2 < array3.GetLength(1))
+				col = 0;
+				while (col < rotated.GetLength(1))
 				{
-					// Rotation 1 reads rows bottom-up into columns. Rotation 3 (line 202) is the
-					// opposite turn, and rotation 2 (line 186) mirrors both axes.
-					array3[num5, num2] = array[array.GetLength(0) - num2 - 1, num5];
-					num2++;
+					// Rotation 1 reads rows bottom-up into columns. Rotation 3 is the opposite
+					// turn, and rotation 2 mirrors both axes.
+					rotated[row, col] = array[array.GetLength(0) - col - 1, row];
+					col++;
 				}
-				num5++;
+				row++;
 			}
-			result = array3;
+			result = rotated;
 		}
-		else if (num3 == 2)
+		else if (randomRot == 2)
 		{
-			int[,] array4 = (int[,])Array.CreateInstance(typeof(int), new int[]{array.GetLength(0), array.GetLength(1)});
-			int num6 = 0;
-			while (num6 < array4.GetLength(0))
+			int[,] rotated = new int[array.GetLength(0), array.GetLength(1)];
+			int row = 0;
+			while (row < rotated.GetLength(0))
 			{
-				num = 0;
-				while (num < array4.GetLength(1))
+				col = 0;
+				while (col < rotated.GetLength(1))
 				{
-					array4[num6, num] = array[array.GetLength(0) - num6 - 1, array.GetLength(1) - num - 1];
-					num++;
+					rotated[row, col] = array[array.GetLength(0) - row - 1, array.GetLength(1) - col - 1];
+					col++;
 				}
-				num6++;
+				row++;
 			}
-			result = array4;
+			result = rotated;
 		}
-		else if (num3 == 3)
+		else if (randomRot == 3)
 		{
-			int[,] array5 = (int[,])Array.CreateInstance(typeof(int), new int[]{array.GetLength(1), array.GetLength(0)});
-			int num7 = 0;
-			while (num7 < array5.GetLength(0))
+			int[,] rotated = new int[array.GetLength(1), array.GetLength(0)];
+			int row = 0;
+			while (row < rotated.GetLength(0))
 			{
-				num = 0;
-				while (num < array5.GetLength(1))
+				col = 0;
+				while (col < rotated.GetLength(1))
 				{
-					array5[num7, num] = array[num, array.GetLength(1) - num7 - 1];
-					num++;
+					rotated[row, col] = array[col, array.GetLength(1) - row - 1];
+					col++;
 				}
-				num7++;
+				row++;
 			}
-			result = array5;
+			result = rotated;
 		}
 		else
 		{
@@ -241,63 +225,50 @@ public class PatternSetter : MonoBehaviour
 	/// </summary>
 	public virtual void fillMountainsA()
 	{
-		bool flag = false;
-		int num = 0;
-		int num2 = 0;
+		bool done = false;
+		int x = 0;
+		int y = 0;
 		int randomRot = 0;
-		int num4 = 0;
+		int triesWithShape = 0;
 		this.totalIteratorCounter = 0;
-		int num5 = (int)UnityEngine.Random.Range((float)0, (float)this.availableSmallMountains);
+		int shape = (int)UnityEngine.Random.Range(0f, (float)this.availableSmallMountains);
 		this.occupiedRatio = 0f;
 		this.occupiedSquares = 0;
-		while (!flag)
+		while (!done)
 		{
-			num = (int)UnityEngine.Random.Range((float)0, (float)12);
-			num2 = (int)UnityEngine.Random.Range((float)0, (float)12);
-			randomRot = (int)UnityEngine.Random.Range((float)0, (float)4);
+			x = (int)UnityEngine.Random.Range(0f, 12f);
+			y = (int)UnityEngine.Random.Range(0f, 12f);
+			randomRot = (int)UnityEngine.Random.Range(0f, 4f);
 			if (this.tempSceneryStruc.sceneryNumber == 2)
 			{
 				randomRot = 0;
 			}
-			this.placementX = num;
-			this.placementY = num2;
-			PatternSetter patternSetter = this;
-			PatternSetter patternSetter2 = this;
-			object obj = this.mountainList[num5];
-			if (!(obj is int[,]))
+			this.placementX = x;
+			this.placementY = y;
+			done = this.checkPlacement(this.rotate((int[,])this.mountainList[shape], randomRot), x, y, shape, randomRot);
+			if (done)
 			{
-				obj = RuntimeServices.Coerce(obj, typeof(int[,]));
-			}
-			flag = patternSetter.checkPlacement(patternSetter2.rotate((int[,])obj, randomRot), num, num2, num5, randomRot);
-			if (flag)
-			{
-				PatternSetter patternSetter3 = this;
-				object obj2 = this.mountainList[num5];
-				if (!(obj2 is int[,]))
-				{
-					obj2 = RuntimeServices.Coerce(obj2, typeof(int[,]));
-				}
-				patternSetter3.placeMountain((int[,])obj2, num, num2);
+				this.placeMountain((int[,])this.mountainList[shape], x, y);
 				// A successful placement ends the loop only once coverage is high enough.
-				// Otherwise flag is reset and a new shape is picked.
+				// Otherwise the loop goes on with a new shape.
 				if (!(this.occupiedRatio >= this.minOccupiedRatio))
 				{
-					flag = false;
-					num5 = (int)UnityEngine.Random.Range((float)0, (float)this.availableSmallMountains);
+					done = false;
+					shape = (int)UnityEngine.Random.Range(0f, (float)this.availableSmallMountains);
 				}
 			}
-			num4++;
+			triesWithShape++;
 			// After more than minIteratorCounter (5) tries with the same shape, a different shape
 			// is drawn, so one shape that fits nowhere cannot use up every attempt.
-			if (num4 > this.minIteratorCounter)
+			if (triesWithShape > this.minIteratorCounter)
 			{
-				num5 = (int)UnityEngine.Random.Range((float)0, (float)this.availableSmallMountains);
-				num4 = 0;
+				shape = (int)UnityEngine.Random.Range(0f, (float)this.availableSmallMountains);
+				triesWithShape = 0;
 			}
 			this.totalIteratorCounter++;
 			if (this.totalIteratorCounter > this.maxIteratorCounter)
 			{
-				flag = true;
+				done = true;
 			}
 		}
 	}
@@ -310,50 +281,49 @@ public class PatternSetter : MonoBehaviour
 	/// </summary>
 	public virtual bool checkPlacement(int[,] array, int x, int y, int selector, int randomRot)
 	{
-		int num = 0;
-		int num2 = 0;
-		num = 0;
-		while (num < array.GetLength(0))
+		int i = 0;
+		int j = 0;
+		while (i < array.GetLength(0))
 		{
-			num2 = 0;
-			while (num2 < array.GetLength(1))
+			j = 0;
+			while (j < array.GetLength(1))
 			{
 				// Bounds are tested before indexing, so a shape anchored near the edge is rejected
-				// instead of throwing. A 3x3 shape at x = 10 fails as soon as num reaches 2,
+				// instead of throwing. A 3x3 shape at x = 10 fails as soon as i reaches 2,
 				// because 12 > 11.
-				if (num + x > 11 || num2 + y > 11)
+				if (i + x > 11 || j + y > 11)
 				{
 					return false;
 				}
-				if (this.mountainGrid[x + num, y + num2] == 1)
+				if (this.mountainGrid[x + i, y + j] == 1)
 				{
 					return false;
 				}
-				num2++;
+				j++;
 			}
-			num++;
+			i++;
 		}
-		num = 0;
-		while (num < array.GetLength(0))
+		i = 0;
+		while (i < array.GetLength(0))
 		{
-			num2 = 0;
-			while (num2 < array.GetLength(1))
+			j = 0;
+			while (j < array.GetLength(1))
 			{
 				// Only cells equal to 1 are marked, so the empty corners of a shape's bounding box
 				// stay free for later shapes and seeds.
-				if (array[num, num2] == 1)
+				if (array[i, j] == 1)
 				{
-					this.mountainGrid[x + num, y + num2] = 1;
+					this.mountainGrid[x + i, y + j] = 1;
 				}
-				num2++;
+				j++;
 			}
-			num++;
+			i++;
 		}
-		int[,] array2 = (int[,])Array.CreateInstance(typeof(int), new int[]{1, 3});
-		array2[0, 0] = x;
-		array2[0, 1] = y;
-		array2[0, 2] = selector;
-		this.mountainCoordinates.Add(array2);
+		int[,] coordinates = new int[1, 3];
+		coordinates[0, 0] = x;
+		coordinates[0, 1] = y;
+		coordinates[0, 2] = selector;
+		this.mountainCoordinates.Add(coordinates);
 		// Done after marking, because randomizeMountainTextures overwrites the 1s with texture
 		// indices in the same array.
 		array = this.randomizeMountainTextures(array);
@@ -365,33 +335,33 @@ public class PatternSetter : MonoBehaviour
 
 	public virtual int[,] randomizeMountainTextures(int[,] array)
 	{
-		int num = default(int);
-		int num2 = 1;
-		int num3 = 0;
-		while (num3 < array.GetLength(0))
+		int texture = default(int);
+		int previous = 1;
+		int row = 0;
+		while (row < array.GetLength(0))
 		{
-			int num4 = 0;
-			while (num4 < array.GetLength(1))
+			int col = 0;
+			while (col < array.GetLength(1))
 			{
-				if (array[num3, num4] > 0)
+				if (array[row, col] > 0)
 				{
 					while (true)
 					{
 						// The upper bound is + 1 here, so mountain textures span 1 to
 						// availableMountainTextures. With only one texture, the redraw loop cannot
 						// end.
-						num = (int)UnityEngine.Random.Range(1f, (float)(this.availableMountainTextures + 1));
-						if (num != num2)
+						texture = (int)UnityEngine.Random.Range(1f, (float)(this.availableMountainTextures + 1));
+						if (texture != previous)
 						{
 							break;
 						}
 					}
-					num2 = num;
-					array[num3, num4] = num;
+					previous = texture;
+					array[row, col] = texture;
 				}
-				num4++;
+				col++;
 			}
-			num3++;
+			row++;
 		}
 		return array;
 	}
@@ -413,27 +383,27 @@ public class PatternSetter : MonoBehaviour
 	/// </summary>
 	public virtual int countSquares(int[,] array)
 	{
-		int num = 0;
-		int num2 = 0;
-		while (num2 < array.GetLength(0))
+		int count = 0;
+		int row = 0;
+		while (row < array.GetLength(0))
 		{
-			int num3 = 0;
-			while (num3 < array.GetLength(1))
+			int col = 0;
+			while (col < array.GetLength(1))
 			{
-				if (array[num2, num3] == 1)
+				if (array[row, col] == 1)
 				{
-					num++;
+					count++;
 				}
-				num3++;
+				col++;
 			}
-			num2++;
+			row++;
 		}
-		if (num < 10)
+		if (count < 10)
 		{
-			MonoBehaviour.print(RuntimeServices.op_Addition(RuntimeServices.op_Addition("count vale poco", (object)num), ". Incrementandolo"));
-			num = array.GetLength(0) * array.GetLength(1);
+			MonoBehaviour.print("count vale poco" + count + ". Incrementandolo");
+			count = array.GetLength(0) * array.GetLength(1);
 		}
-		return num;
+		return count;
 	}
 
 	/// <summary>
@@ -443,7 +413,7 @@ public class PatternSetter : MonoBehaviour
 	/// </summary>
 	public virtual void generateFields()
 	{
-		while (!((double)this.occupiedRatio >= (double)this.finalMinOccupiedRatio) && this.tempCounter < this.maxIterations)
+		while (!(this.occupiedRatio >= this.finalMinOccupiedRatio) && this.tempCounter < this.maxIterations)
 		{
 			this.generateField();
 			this.tempCounter++;
@@ -452,29 +422,29 @@ public class PatternSetter : MonoBehaviour
 
 	public virtual bool checkPattern(int number, int numberX, int numberY)
 	{
-		bool flag = true;
-		int num = -1;
-		while (num < 2)
+		bool free = true;
+		int dx = -1;
+		while (dx < 2)
 		{
-			int num2 = -1;
-			while (num2 < 2)
+			int dy = -1;
+			while (dy < 2)
 			{
 				// Only diagonal neighbours pass the != tests, and index 0 is excluded by the > 0
 				// test.
-				int num3 = num + numberX;
-				int num4 = num2 + numberY;
-				if (num3 > 0 && num3 <= 11 && num4 > 0 && num4 <= 11 && num3 != numberX && num4 != numberY && this.terrainGrid[num3, num4] == number)
+				int x = dx + numberX;
+				int y = dy + numberY;
+				if (x > 0 && x <= 11 && y > 0 && y <= 11 && x != numberX && y != numberY && this.terrainGrid[x, y] == number)
 				{
-					flag = false;
+					free = false;
 					MonoBehaviour.print("COLISION");
-					MonoBehaviour.print(RuntimeServices.op_Addition(RuntimeServices.op_Addition((object)num3, " : "), (object)num4));
+					MonoBehaviour.print(x + " : " + y);
 					MonoBehaviour.print(number);
 				}
-				num2++;
+				dy++;
 			}
-			num++;
+			dx++;
 		}
-		return flag;
+		return free;
 	}
 
 	/// <summary>
@@ -484,52 +454,52 @@ public class PatternSetter : MonoBehaviour
 	/// </summary>
 	public virtual void generateField()
 	{
-		int num = 0;
-		int num2 = 0;
-		bool flag = false;
-		bool flag2 = false;
+		int x = 0;
+		int y = 0;
+		bool found = false;
+		bool done = false;
 		while (true)
 		{
-			num = (int)UnityEngine.Random.Range((float)0, (float)12);
-			num2 = (int)UnityEngine.Random.Range((float)0, (float)12);
-			if (this.mountainGrid[num, num2] == 0)
+			x = (int)UnityEngine.Random.Range(0f, 12f);
+			y = (int)UnityEngine.Random.Range(0f, 12f);
+			if (this.mountainGrid[x, y] == 0)
 			{
-				flag = true;
+				found = true;
 			}
-			if (flag)
+			if (found)
 			{
 				break;
 			}
 		}
-		int num3 = (int)(UnityEngine.Random.Range(1f, (float)(this.availableAltTextures + 1)) * -1);
-		this.mountainGrid[num, num2] = -1;
-		this.terrainGrid[num, num2] = num3;
-		ArrayList arrayList = new ArrayList();
-		int[,] array = (int[,])Array.CreateInstance(typeof(int), new int[]{1, 3});
-		array[0, 0] = num;
-		array[0, 1] = num2;
-		array[0, 2] = -1;
-		arrayList.Add(array);
-		this.seedList.Add(array);
+		int altTexture = (int)(UnityEngine.Random.Range(1f, (float)(this.availableAltTextures + 1)) * -1);
+		this.mountainGrid[x, y] = -1;
+		this.terrainGrid[x, y] = altTexture;
+		ArrayList patch = new ArrayList();
+		int[,] seed = new int[1, 3];
+		seed[0, 0] = x;
+		seed[0, 1] = y;
+		seed[0, 2] = -1;
+		patch.Add(seed);
+		this.seedList.Add(seed);
 		this.occupiedSquares++;
 		this.occupiedRatio = (float)this.occupiedSquares * 1f / (float)this.totalSize;
-		int count = arrayList.Count;
+		int count = patch.Count;
 		// checkSides visits from pos - 1, so each pass starts at the first cell the last one added.
 		int pos = count;
-		while (!flag2)
+		while (!done)
 		{
-			arrayList = this.checkSides(arrayList, pos);
+			patch = this.checkSides(patch, pos);
 			this.tempCounter++;
 			// Growth stops when a pass adds no cells, when coverage passes the final ratio, or
 			// when the shared counter runs out.
-			if (arrayList.Count == count || (double)this.occupiedRatio > (double)this.finalMinOccupiedRatio || this.tempCounter > this.maxIterations)
+			if (patch.Count == count || this.occupiedRatio > this.finalMinOccupiedRatio || this.tempCounter > this.maxIterations)
 			{
-				flag2 = true;
+				done = true;
 			}
 			else
 			{
 				pos = count + 1;
-				count = arrayList.Count;
+				count = patch.Count;
 			}
 		}
 	}
@@ -600,24 +570,24 @@ public class PatternSetter : MonoBehaviour
 
 	public virtual bool checkRandomNumber(int coordX, int coordY, int genNumber)
 	{
-		bool flag = false;
+		bool found = false;
 		if (coordX - 1 >= 0 && this.terrainGrid[coordX - 1, coordY] == genNumber)
 		{
-			flag = true;
+			found = true;
 		}
 		if (coordX + 1 < 12 && this.terrainGrid[coordX + 1, coordY] == genNumber)
 		{
-			flag = true;
+			found = true;
 		}
 		if (coordY - 1 >= 0 && this.terrainGrid[coordX, coordY - 1] == genNumber)
 		{
-			flag = true;
+			found = true;
 		}
 		if (coordY + 1 < 12 && this.terrainGrid[coordX, coordY + 1] == genNumber)
 		{
-			flag = true;
+			found = true;
 		}
-		return flag;
+		return found;
 	}
 
 	/// <summary>
@@ -628,126 +598,119 @@ public class PatternSetter : MonoBehaviour
 	/// </summary>
 	public virtual ArrayList checkSides(ArrayList array, int pos)
 	{
-		int num = pos - 1;
-		float num2 = 0f;
-		int num3 = array.Count;
-		int num4 = default(int);
-		int num5 = default(int);
-		bool num6 = false;
-		ArrayList arrayList = new ArrayList();
-		arrayList = array;
-		int[,] array2 = (int[,])Array.CreateInstance(typeof(int), new int[]{1, 3});
-		int[,] array3 = (int[,])Array.CreateInstance(typeof(int), new int[]{1, 3});
-		int num7 = default(int);
-		for (int i = num; i < num3; i++)
+		int start = pos - 1;
+		float chance = 0f;
+		int end = array.Count;
+		int x = default(int);
+		int y = default(int);
+		bool repeated = false;
+		int[,] added = new int[1, 3];
+		int[,] cell = new int[1, 3];
+		int altTexture = default(int);
+		for (int i = start; i < end; i++)
 		{
-			object obj = array[i];
-			if (!(obj is int[,]))
+			cell = (int[,])array[i];
+			x = cell[0, 0];
+			y = cell[0, 1];
+			if (x - 1 >= 0 && this.mountainGrid[x - 1, y] == 0)
 			{
-				obj = RuntimeServices.Coerce(obj, typeof(int[,]));
-			}
-			array3 = (int[,])obj;
-			num4 = array3[0, 0];
-			num5 = array3[0, 1];
-			if (num4 - 1 >= 0 && this.mountainGrid[num4 - 1, num5] == 0)
-			{
-				num2 = UnityEngine.Random.Range((float)0, (float)1);
-				if (!((double)num2 >= (double)this.spreadProbability))
+				chance = UnityEngine.Random.Range(0f, 1f);
+				if (!(chance >= this.spreadProbability))
 				{
 					do
 					{
 						// Reseeds the global Unity generator from elapsed milliseconds on every
 						// attempt. This also affects every later Random call in the game.
 						UnityEngine.Random.seed = (int)(Time.realtimeSinceStartup * 1000);
-						num7 = (int)(UnityEngine.Random.Range(1f, (float)(this.availableAltTextures + 1)) * -1);
+						altTexture = (int)(UnityEngine.Random.Range(1f, (float)(this.availableAltTextures + 1)) * -1);
 						// Redraws until no 4-neighbour already holds the same alt texture. With
 						// availableAltTextures equal to 1, any neighbouring patch cell repeats the
 						// value, and the loop does not end.
-						num6 = this.checkRandomNumber(num4 - 1, num5, num7);
+						repeated = this.checkRandomNumber(x - 1, y, altTexture);
 					}
-					while (num6);
-					this.terrainGrid[num4 - 1, num5] = num7;
-					this.mountainGrid[num4 - 1, num5] = -1;
-					array2 = (int[,])Array.CreateInstance(typeof(int), new int[]{1, 3});
-					array2[0, 0] = array3[0, 0] - 1;
-					array2[0, 1] = array3[0, 1];
-					array2[0, 2] = -1;
-					arrayList.Add(array2);
+					while (repeated);
+					this.terrainGrid[x - 1, y] = altTexture;
+					this.mountainGrid[x - 1, y] = -1;
+					added = new int[1, 3];
+					added[0, 0] = cell[0, 0] - 1;
+					added[0, 1] = cell[0, 1];
+					added[0, 2] = -1;
+					array.Add(added);
 					this.occupiedSquares++;
 					this.occupiedRatio = (float)this.occupiedSquares * 1f / (float)this.totalSize;
 				}
 			}
-			if (num4 + 1 < 12 && this.mountainGrid[num4 + 1, num5] == 0)
+			if (x + 1 < 12 && this.mountainGrid[x + 1, y] == 0)
 			{
-				num2 = UnityEngine.Random.Range((float)0, (float)1);
-				if (!((double)num2 >= (double)this.spreadProbability))
+				chance = UnityEngine.Random.Range(0f, 1f);
+				if (!(chance >= this.spreadProbability))
 				{
 					do
 					{
 						UnityEngine.Random.seed = (int)(Time.realtimeSinceStartup * 1000);
-						num7 = (int)(UnityEngine.Random.Range(1f, (float)(this.availableAltTextures + 1)) * -1);
-						num6 = this.checkRandomNumber(num4 + 1, num5, num7);
+						altTexture = (int)(UnityEngine.Random.Range(1f, (float)(this.availableAltTextures + 1)) * -1);
+						repeated = this.checkRandomNumber(x + 1, y, altTexture);
 					}
-					while (num6);
-					this.terrainGrid[num4 + 1, num5] = num7;
-					this.mountainGrid[num4 + 1, num5] = -1;
-					array2 = (int[,])Array.CreateInstance(typeof(int), new int[]{1, 3});
-					array2[0, 0] = array3[0, 0] + 1;
-					array2[0, 1] = array3[0, 1];
-					array2[0, 2] = -1;
-					arrayList.Add(array2);
+					while (repeated);
+					this.terrainGrid[x + 1, y] = altTexture;
+					this.mountainGrid[x + 1, y] = -1;
+					added = new int[1, 3];
+					added[0, 0] = cell[0, 0] + 1;
+					added[0, 1] = cell[0, 1];
+					added[0, 2] = -1;
+					array.Add(added);
 					this.occupiedSquares++;
 					this.occupiedRatio = (float)this.occupiedSquares * 1f / (float)this.totalSize;
 				}
 			}
-			if (num5 - 1 >= 0 && this.mountainGrid[num4, num5 - 1] == 0)
+			if (y - 1 >= 0 && this.mountainGrid[x, y - 1] == 0)
 			{
-				num2 = UnityEngine.Random.Range((float)0, (float)1);
-				if (!((double)num2 >= (double)this.spreadProbability))
+				chance = UnityEngine.Random.Range(0f, 1f);
+				if (!(chance >= this.spreadProbability))
 				{
 					do
 					{
 						UnityEngine.Random.seed = (int)(Time.realtimeSinceStartup * 1000);
-						num7 = (int)(UnityEngine.Random.Range(1f, (float)(this.availableAltTextures + 1)) * -1);
-						num6 = this.checkRandomNumber(num4, num5 - 1, num7);
+						altTexture = (int)(UnityEngine.Random.Range(1f, (float)(this.availableAltTextures + 1)) * -1);
+						repeated = this.checkRandomNumber(x, y - 1, altTexture);
 					}
-					while (num6);
-					this.terrainGrid[num4, num5 - 1] = num7;
-					this.mountainGrid[num4, num5 - 1] = -1;
-					array2 = (int[,])Array.CreateInstance(typeof(int), new int[]{1, 3});
-					array2[0, 0] = array3[0, 0];
-					array2[0, 1] = array3[0, 1] - 1;
-					array2[0, 2] = -1;
-					arrayList.Add(array2);
+					while (repeated);
+					this.terrainGrid[x, y - 1] = altTexture;
+					this.mountainGrid[x, y - 1] = -1;
+					added = new int[1, 3];
+					added[0, 0] = cell[0, 0];
+					added[0, 1] = cell[0, 1] - 1;
+					added[0, 2] = -1;
+					array.Add(added);
 					this.occupiedSquares++;
 					this.occupiedRatio = (float)this.occupiedSquares * 1f / (float)this.totalSize;
 				}
 			}
-			if (num5 + 1 < 12 && this.mountainGrid[num4, num5 + 1] == 0)
+			if (y + 1 < 12 && this.mountainGrid[x, y + 1] == 0)
 			{
-				num2 = UnityEngine.Random.Range((float)0, (float)1);
-				if (!((double)num2 >= (double)this.spreadProbability))
+				chance = UnityEngine.Random.Range(0f, 1f);
+				if (!(chance >= this.spreadProbability))
 				{
 					do
 					{
 						UnityEngine.Random.seed = (int)(Time.realtimeSinceStartup * 1000);
-						num7 = (int)(UnityEngine.Random.Range(1f, (float)(this.availableAltTextures + 1)) * -1);
-						num6 = this.checkRandomNumber(num4, num5 + 1, num7);
+						altTexture = (int)(UnityEngine.Random.Range(1f, (float)(this.availableAltTextures + 1)) * -1);
+						repeated = this.checkRandomNumber(x, y + 1, altTexture);
 					}
-					while (num6);
-					this.terrainGrid[num4, num5 + 1] = num7;
-					this.mountainGrid[num4, num5 + 1] = -1;
-					array2 = (int[,])Array.CreateInstance(typeof(int), new int[]{1, 3});
-					array2[0, 0] = array3[0, 0];
-					array2[0, 1] = array3[0, 1] + 1;
-					array2[0, 2] = -1;
-					arrayList.Add(array2);
+					while (repeated);
+					this.terrainGrid[x, y + 1] = altTexture;
+					this.mountainGrid[x, y + 1] = -1;
+					added = new int[1, 3];
+					added[0, 0] = cell[0, 0];
+					added[0, 1] = cell[0, 1] + 1;
+					added[0, 2] = -1;
+					array.Add(added);
 					this.occupiedSquares++;
 					this.occupiedRatio = (float)this.occupiedSquares * 1f / (float)this.totalSize;
 				}
 			}
 		}
-		return arrayList;
+		return array;
 	}
 
 	public virtual void setPattern(GameObject terrain)
