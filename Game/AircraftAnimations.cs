@@ -57,7 +57,7 @@ public class AircraftAnimations : MonoBehaviour
     public ModifiedJoystick joystickRight;
     public Vector2 absJoyLeftPos = default(Vector2);
     public Vector2 absJoyRightPos = default(Vector2);
-    private GameManager exit;
+    private GameManager gameManagerScript;
     private GameObject changer;
     private ChangeCamerasFINAL camChanger;
 
@@ -90,7 +90,7 @@ public class AircraftAnimations : MonoBehaviour
         menuRight = GameObject.Find("GameMenuRight");
         rightMenuScript = (GameMenuRight)menuRight.GetComponent(typeof(GameMenuRight));
         gameManager = GameObject.Find("GameManager");
-        exit = (GameManager)gameManager.GetComponent(typeof(GameManager));
+        gameManagerScript = (GameManager)gameManager.GetComponent(typeof(GameManager));
         joyLeft = GameObject.Find("ModifiedJoystickLEFT");
         joyRight = GameObject.Find("ModifiedJoystickRIGHT");
         flapAnimation = aircraftAnim.animation["Flaps"];
@@ -105,9 +105,9 @@ public class AircraftAnimations : MonoBehaviour
         myAnimationLeftWheel = aircraftAnim.animation["WheelLeft"];
         myAnimationBackWheel = aircraftAnim.animation["WheelBack"];
 
-        if ((UnityEngine.Object)joyLeft != (UnityEngine.Object)null)
+        if (joyLeft != null)
             joystickLeft = (ModifiedJoystick)joyLeft.GetComponent(typeof(ModifiedJoystick));
-        if ((UnityEngine.Object)joyRight != (UnityEngine.Object)null)
+        if (joyRight != null)
             joystickRight = (ModifiedJoystick)joyRight.GetComponent(typeof(ModifiedJoystick));
 
         changer = GameObject.Find("CameraChanger");
@@ -184,7 +184,7 @@ public class AircraftAnimations : MonoBehaviour
         }
 
         // The engine's AudioSource is fetched lazily on the first frame that finds it unset.
-        if ((UnityEngine.Object)audioPropeller == (UnityEngine.Object)null)
+        if (audioPropeller == null)
             audioPropeller = (AudioSource)engine.GetComponent(typeof(AudioSource));
 
         // The joystick posts a one-shot gear request (1 raises, -1 lowers); it is reset to 0 here
@@ -297,7 +297,7 @@ public class AircraftAnimations : MonoBehaviour
             slowedDownRightWheel = true;
             myAnimationRightWheel.speed = animationSpeed;
             // For aircraft 1 in a mission, any wheel touching down switches to the tail camera.
-            if (exit.missionEnabled && exit.aircraftSelected == 1)
+            if (gameManagerScript.missionEnabled && gameManagerScript.aircraftSelected == 1)
                 camChanger.setTailCam();
 
             // The ...Pista flags record whether each wheel is on the collider named pista;
@@ -311,7 +311,7 @@ public class AircraftAnimations : MonoBehaviour
             aircraftAnim.animation.Blend("WheelLeft");
             slowedDownLeftWheel = true;
             myAnimationLeftWheel.speed = animationSpeed;
-            if (exit.missionEnabled && exit.aircraftSelected == 1)
+            if (gameManagerScript.missionEnabled && gameManagerScript.aircraftSelected == 1)
                 camChanger.setTailCam();
 
             if (theCollision.name == "pista")
@@ -323,7 +323,7 @@ public class AircraftAnimations : MonoBehaviour
             aircraftAnim.animation.Blend("WheelBack");
             slowedDownBackWheel = true;
             myAnimationBackWheel.speed = animationSpeed;
-            if (exit.missionEnabled && exit.aircraftSelected == 1)
+            if (gameManagerScript.missionEnabled && gameManagerScript.aircraftSelected == 1)
                 camChanger.setTailCam();
 
             if (theCollision.name == "pista")
@@ -336,12 +336,12 @@ public class AircraftAnimations : MonoBehaviour
             || child.name == "TailFinRight(Mirror)" || child.name == "RightWingOuterLower" || child.name == "RightWingOuterLower(Mirror)"
             || child.name == "RightWingOuterUpper" || child.name == "RightWingOuterUpper(Mirror)" || child.name == "RightWingOuter"
             || child.name == "RightWingOuter(Mirror)" || child.name == "RudderRight" || child.name == "RudderLeft")
-            if ((UnityEngine.Object)theCollision.transform.parent != (UnityEngine.Object)null && !theCollision.transform.parent.gameObject.CompareTag("Points"))
+            if (theCollision.transform.parent != null && !theCollision.transform.parent.gameObject.CompareTag("Points"))
             {
                 // crashed is set after the check so the crash sequence starts only once.
-                if (!exit.crashed)
-                    exit.startCrashSequence();
-                exit.crashed = true;
+                if (!gameManagerScript.crashed)
+                    gameManagerScript.startCrashSequence();
+                gameManagerScript.crashed = true;
             }
     }
 

@@ -984,12 +984,12 @@ public class Avion : MonoBehaviour
 		public bool isGround()
 		{
 			//Y Up
-	        bool ground = ((transform.position.y) > GroundInit ? false : true);
+	        bool ground = !(transform.position.y > GroundInit);
 			return ground;
 	 	}
 		
 		public bool isFly(){
-			return ((transform.position.y - GroundInit > 3)?true:false);
+			return transform.position.y - GroundInit > 3;
 		}
 
      /// <summary>

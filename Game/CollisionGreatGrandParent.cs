@@ -12,7 +12,7 @@ public  class CollisionGreatGrandParent : MonoBehaviour
         if (!initialized)
         {
             // Looked up in Update, not Start, and done once; events before this are dropped.
-            grandParent = transform.root.transform.gameObject;
+            grandParent = transform.root.gameObject;
             if (grandParent != null)
             {
                 temp = (AircraftAnimations) grandParent.GetComponent("AircraftAnimations");

@@ -11,7 +11,7 @@ public  class CollisionTest : MonoBehaviour
 	void  Update (){
         if (!initialized)
         {
-            grandParent = transform.parent.gameObject.transform.parent.gameObject;
+            grandParent = transform.parent.parent.gameObject;
             if (grandParent != null)
             {
                 temp = (AircraftAnimations) grandParent.GetComponent("AircraftAnimations");

@@ -18,17 +18,16 @@ public class EnemyAI : MonoBehaviour
 
     public virtual void Update()
     {
-        GameObject[] objs = null;
         // Assumes at least one object tagged Aircraft exists; the first one found is treated as
         // the player.
-        objs = GameObject.FindGameObjectsWithTag("Aircraft");
+        GameObject[] objs = GameObject.FindGameObjectsWithTag("Aircraft");
         var player = objs[0];
         dist = Vector3.Distance(player.transform.position, this.transform.position);
 
         // Both checks are strict; at default values chasing starts below 5000 units and the
         // mission below 800.
-        isChasing = dist < seeDistance ? true : false;
-        isClose = dist < missionDistance ? true : false;
+        isChasing = dist < seeDistance;
+        isClose = dist < missionDistance;
     }
 
     public void Main()

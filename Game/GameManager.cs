@@ -750,7 +750,7 @@ public class GameManager : MonoBehaviour
 		// offset on that axis, so the aircraft lands at 0 and relative positions stay the same.
 		// With a threshold of 1000 and x = 1200, an object at x = 1500 moves to 300 and the
 		// aircraft to 0.
-		if(UnityEngine.Mathf.Abs(aircraft.transform.position.x) > distanceThreshold)
+		if(Mathf.Abs(aircraft.transform.position.x) > distanceThreshold)
         {
 			// Doppler is muted on that camera before the jump so the sudden position change does
 			// not cause a pitch spike; enableSound turns it back on after a short delay.
@@ -789,7 +789,7 @@ public class GameManager : MonoBehaviour
 		
 		// The axes are checked one after another, and each check reads the position left by the
 		// one before, so one frame can shift the world on all three axes.
-		if(UnityEngine.Mathf.Abs(aircraft.transform.position.y) > distanceThreshold)
+		if(Mathf.Abs(aircraft.transform.position.y) > distanceThreshold)
         {
 			disableSound();
 			
@@ -825,7 +825,7 @@ public class GameManager : MonoBehaviour
 			StartCoroutine(enableSound());
         }
 		
-		if(UnityEngine.Mathf.Abs(aircraft.transform.position.z) > distanceThreshold)
+		if(Mathf.Abs(aircraft.transform.position.z) > distanceThreshold)
         {
 			disableSound();
 			

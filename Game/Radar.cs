@@ -60,7 +60,7 @@ public class Radar : MonoBehaviour
     {
         // Scales against a 1600-pixel-high reference screen. At 800 pixels this gives 0.5, so the
         // font is 20.
-        sizeDifference = UnityEngine.Screen.height / 1600.0f;
+        sizeDifference = Screen.height / 1600.0f;
         labelStyle.fontSize = (int)(41 * sizeDifference);
         Vector2 offset = labelStyle.contentOffset;
         offset.x = offset.x * sizeDifference;
@@ -68,11 +68,11 @@ public class Radar : MonoBehaviour
         offset = labelStyle.contentOffset;
         offset.y = offset.y * sizeDifference;
         labelStyle.contentOffset = offset;
-        mapCenter.x = UnityEngine.Screen.width / 2;
-        mapCenter.y = UnityEngine.Screen.height / 2;
+        mapCenter.x = Screen.width / 2;
+        mapCenter.y = Screen.height / 2;
         gameSettings = GameObject.Find("GameSettings");
         // If GameSettings is absent, tempSettings stays null.
-        if (gameSettings != null) tempSettings = ((Settings)(gameSettings.GetComponent("Settings")));
+        if (gameSettings != null) tempSettings = (Settings)gameSettings.GetComponent("Settings");
     }
 
     public virtual void toggleRadar()
@@ -84,7 +84,7 @@ public class Radar : MonoBehaviour
     {
         if (activated)
         {
-            GUI.DrawTexture(new Rect((UnityEngine.Screen.width / 2) - (aircraftText.width * sizeDifference * 0.6f) / 2, UnityEngine.Screen.height / 2 - (aircraftText.height * sizeDifference * 0.6f) / 2, aircraftText.width * sizeDifference * 0.6f, aircraftText.height * sizeDifference * 0.6f), aircraftText);
+            GUI.DrawTexture(new Rect((Screen.width / 2) - (aircraftText.width * sizeDifference * 0.6f) / 2, Screen.height / 2 - (aircraftText.height * sizeDifference * 0.6f) / 2, aircraftText.width * sizeDifference * 0.6f, aircraftText.height * sizeDifference * 0.6f), aircraftText);
             DrawBlipsForEnemies();
         }
     }
@@ -111,19 +111,19 @@ public class Radar : MonoBehaviour
         // The matrix is saved so that only the arrow is rotated; restoring it keeps the distance
         // box and label upright.
         var transformMatrix = GUI.matrix;
-        GUIUtility.RotateAroundPivot(angle_a, new Vector2(((float)(mapCenter.x + x)) + 10, ((float)(mapCenter.y + y)) + 10));
+        GUIUtility.RotateAroundPivot(angle_a, new Vector2(mapCenter.x + x + 10, mapCenter.y + y + 10));
         tempAngle = Mathf.Atan2(b, a) * 180 / Mathf.PI - centerObject.eulerAngles.y;
         tempAngle = (tempAngle - 180) * Mathf.PI / 180;
-        Rect r = new Rect((float)(mapCenter.x + x), (float)(mapCenter.y + y), aTexture.width * sizeDifference * 0.7f, aTexture.height * sizeDifference * 0.7f);
+        Rect r = new Rect(mapCenter.x + x, mapCenter.y + y, aTexture.width * sizeDifference * 0.7f, aTexture.height * sizeDifference * 0.7f);
         GUIUtility.RotateAroundPivot(0, new Vector2(mapCenter.x, mapCenter.y));
         GUI.DrawTexture(r, aTexture);
         GUI.matrix = transformMatrix;
         // The distance box and label sit 2.3 times further out than the arrow, about 230 pixels
         // with the defaults.
-        GUI.DrawTexture(new Rect((float)(mapCenter.x + (x * 2.3f) - (Screen.height * 0.02f)), (float)(mapCenter.y + (y * 2.3f) - (Screen.height * 0.024f)), (float)(Screen.height * 0.14f), (float)(Screen.height * 0.07f)), distanceTexture);
+        GUI.DrawTexture(new Rect(mapCenter.x + (x * 2.3f) - (Screen.height * 0.02f), mapCenter.y + (y * 2.3f) - (Screen.height * 0.024f), Screen.height * 0.14f, Screen.height * 0.07f), distanceTexture);
         // Distance is treated as metres, so 3704 shows as "2.00 NMi". Without a Settings component
         // it falls back to kilometres.
-        if (tempSettings != null && !tempSettings.metricUnits) GUI.Label(new Rect((float)(mapCenter.x + (x * 2.3f)), (float)(mapCenter.y + (y * 2.3f)), 40, 20), (dist / 1852).ToString("F2") + " NMi", labelStyle); else GUI.Label(new Rect((float)(mapCenter.x + (x * 2.3f)), (float)(mapCenter.y + (y * 2.3f)), 40, 20), (dist / 1000).ToString("F2") + " Kms", labelStyle);
+        if (tempSettings != null && !tempSettings.metricUnits) GUI.Label(new Rect(mapCenter.x + (x * 2.3f), mapCenter.y + (y * 2.3f), 40, 20), (dist / 1852).ToString("F2") + " NMi", labelStyle); else GUI.Label(new Rect(mapCenter.x + (x * 2.3f), mapCenter.y + (y * 2.3f), 40, 20), (dist / 1000).ToString("F2") + " Kms", labelStyle);
     }
 
     public virtual void drawBlip(GameObject go, Texture aTexture)
@@ -139,23 +139,15 @@ public class Radar : MonoBehaviour
         float y = dist * Mathf.Sin(angle_a * Mathf.PI / 180);
         x *= mapScale;
         y *= mapScale;
-        GUI.DrawTexture(new Rect((float)(mapCenter.x - (x * sizeDifference)), (float)(mapCenter.y - (y * sizeDifference)), aTexture.width * sizeDifference, aTexture.height * sizeDifference), aTexture);
+        GUI.DrawTexture(new Rect(mapCenter.x - (x * sizeDifference), mapCenter.y - (y * sizeDifference), aTexture.width * sizeDifference, aTexture.height * sizeDifference), aTexture);
     }
 
     public virtual void DrawBlipsForEnemies()
     {
         // Airports are looked up on every OnGUI call. If none are tagged, no arrows are drawn.
         gosEn = GameObject.FindGameObjectsWithTag("Airport");
-        {
-            GameObject[] enumerator = gosEn;
-            int index = 0, length = enumerator.Length;
-            while (index < length)
-            {
-                var go = enumerator[index];
-                drawArrow(go, arrow);
-                index++;
-            }
-        }
+        foreach (GameObject go in gosEn)
+            drawArrow(go, arrow);
     }
 
     public virtual void setAircraft(GameObject go)

@@ -91,7 +91,7 @@ public class Settings : MonoBehaviour {
 			startingPoint = 0;
 		}
 		
-		bool loadBoolMetric = PlayerPrefs.GetInt("metricUnits") == 1 ? true : false;
+		bool loadBoolMetric = PlayerPrefs.GetInt("metricUnits") == 1;
 		if (loadBoolMetric != null) {
 			metricUnits = loadBoolMetric;
 		}
@@ -99,7 +99,7 @@ public class Settings : MonoBehaviour {
 			metricUnits = false;
 		}
 		
-		bool loadBoolRandomFlight = PlayerPrefs.GetInt("randomFlight") == 1 ? true : false;
+		bool loadBoolRandomFlight = PlayerPrefs.GetInt("randomFlight") == 1;
 		if (loadBoolRandomFlight != null) {
 			randomFlight = loadBoolRandomFlight;
 		}
@@ -108,7 +108,7 @@ public class Settings : MonoBehaviour {
 		}
 		
 		// Stored 1 means sound off; 0 or a missing key means on, so the default is enabled.
-		bool loadBoolSoundEnabled = PlayerPrefs.GetInt("soundEnabled") == 1 ? false : true;
+		bool loadBoolSoundEnabled = PlayerPrefs.GetInt("soundEnabled") != 1;
 		if (loadBoolSoundEnabled != null) {
 			soundEnabled = loadBoolSoundEnabled;
 		}
@@ -117,7 +117,7 @@ public class Settings : MonoBehaviour {
 		}
 		
 		// Stored 1 means the accelerator is off; 0 or a missing key turns it on.
-		bool loadBoolAcceleratorEnabled = PlayerPrefs.GetInt("acceleratorEnabled") == 1 ? false : true;
+		bool loadBoolAcceleratorEnabled = PlayerPrefs.GetInt("acceleratorEnabled") != 1;
 		if (loadBoolAcceleratorEnabled != null) {
 			acceleratorEnabled = loadBoolAcceleratorEnabled;
 		}
@@ -125,7 +125,7 @@ public class Settings : MonoBehaviour {
 			acceleratorEnabled = true;
 		}
 		
-		bool loadBoolInvertedPitch = PlayerPrefs.GetInt("invertedPitch") == 1 ? true : false;
+		bool loadBoolInvertedPitch = PlayerPrefs.GetInt("invertedPitch") == 1;
 		if (loadBoolInvertedPitch != null) {
 			invertedPitch = loadBoolInvertedPitch;
 		}

@@ -94,9 +94,7 @@ public class SmallRadar : MonoBehaviour {
     }
      
     public void DrawBlipsForEnemies () {
-        GameObject[] gos;
-        gos = null;
-        gos = GameObject.FindGameObjectsWithTag(enemyTag);
+        GameObject[] gos = GameObject.FindGameObjectsWithTag(enemyTag);
         float distance = Mathf.Infinity;
         Vector3 position = transform.position;
         Texture aText;
