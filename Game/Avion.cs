@@ -116,8 +116,8 @@ public class Avion : MonoBehaviour
 		public static float		INVG= (float)0.031080997;
 		public static float		OMEGA_EARTH= (float)7.2722054e-5;
 		public static float		V_TO_KNOTS=(float)0.5921;
-		public static float		DEG_TO_RAD= (float)3.1415927/180.0f;
-		public static float		RAD_TO_DEG= 180.0f/(float)3.1415927;
+		public static float		DEG_TO_RAD= LS_PI/180.0f;
+		public static float		RAD_TO_DEG= 180.0f/LS_PI;
 		public static float		FT_TO_METERS= (float)0.3048;
 		public static float		METERS_TO_FT= (float)3.2808;
 		public static float		FT_TO_NM= (float)0.00018939;
@@ -473,7 +473,7 @@ public class Avion : MonoBehaviour
 			if (PtrAirVeh.h_matrix.m00 == 0) psi = 0.0f;
 			else psi = Mathf.Atan2((float)PtrAirVeh.h_matrix.m01, (float)PtrAirVeh.h_matrix.m00);
 			// Heading is kept in [0, 2π).
-			if (psi < 0) psi += (2.0f*LS_PI);
+			if (psi < 0) psi += PI_TIMES_2;
 			PtrAirVeh.euler_angles[ePhi] = (float)phi;
 			PtrAirVeh.euler_angles[eTht] = (float)tht;
 			PtrAirVeh.euler_angles[ePsi] = (float)psi;
@@ -486,9 +486,9 @@ public class Avion : MonoBehaviour
 			PtrAirVeh.cptch = Mathf.Cos(PtrAirVeh.euler_angles[eTht]);
 			PtrAirVeh.chdg = Mathf.Cos(PtrAirVeh.euler_angles[ePsi]);
 
-			PtrAirVeh.roll = PtrAirVeh.euler_angles[ePhi] *(180.0f/(float)Mathf.PI) ;
-			PtrAirVeh.ptch = PtrAirVeh.euler_angles[eTht] * (180.0f/(float)Mathf.PI);
-			PtrAirVeh.hdg = PtrAirVeh.euler_angles[ePsi] * (180.0f/(float)Mathf.PI);
+			PtrAirVeh.roll = PtrAirVeh.euler_angles[ePhi] * RAD_TO_DEG;
+			PtrAirVeh.ptch = PtrAirVeh.euler_angles[eTht] * RAD_TO_DEG;
+			PtrAirVeh.hdg = PtrAirVeh.euler_angles[ePsi] * RAD_TO_DEG;
 			
 
 
@@ -946,9 +946,9 @@ public class Avion : MonoBehaviour
 			PtrAirVeh.cptch = Mathf.Cos(PtrAirVeh.euler_angles[eTht]);
 			PtrAirVeh.chdg = Mathf.Cos(PtrAirVeh.euler_angles[ePsi]);
 
-			PtrAirVeh.roll = PtrAirVeh.euler_angles[ePhi] * (180/ 3.14159265358979f); //Convert from Radian to Degrees
-			PtrAirVeh.ptch = PtrAirVeh.euler_angles[eTht] * (180/ 3.14159265358979f);//Convert from Radian to Degrees
-			PtrAirVeh.hdg = PtrAirVeh.euler_angles[ePsi] * (180/ 3.14159265358979f); //Convert from Radian to Degrees
+			PtrAirVeh.roll = PtrAirVeh.euler_angles[ePhi] * RAD_TO_DEG; //Convert from Radian to Degrees
+			PtrAirVeh.ptch = PtrAirVeh.euler_angles[eTht] * RAD_TO_DEG;//Convert from Radian to Degrees
+			PtrAirVeh.hdg = PtrAirVeh.euler_angles[ePsi] * RAD_TO_DEG; //Convert from Radian to Degrees
 		
 		}
 		#endregion
@@ -1004,7 +1004,7 @@ public class Avion : MonoBehaviour
 			{
 				//Weight - Force = mass * gravity
                 double masa = PtrAirData.mass;
-                double gravity = 9.81f * 3.2808f;
+                double gravity = GRAVITY;
                 double mg = masa * gravity;
 
 				// Load factor: lift over weight, using the lift from the previous frame.
@@ -1463,10 +1463,10 @@ public class Avion : MonoBehaviour
 									FGQuaternion_to_euler_angles();
 								}
 							}
-							else transform.Rotate((float)((PtrAirVeh.q)*dtht*(180.0f/(float)Mathf.PI)), 0.0f, 0.0f);
+							else transform.Rotate((float)((PtrAirVeh.q)*dtht*RAD_TO_DEG), 0.0f, 0.0f);
 							
 							t_u = (float)PtrAirVeh.r;
-							t_u = (t_u*dtht)*(180.0f/(float)Mathf.PI);
+							t_u = (t_u*dtht)*RAD_TO_DEG;
 							// Yaw steps under 0.1° per frame are dropped, to avoid creep on the
 							// ground.
 							if(Mathf.Abs(t_u) < 0.1f) t_u = 0;
@@ -1512,9 +1512,9 @@ public class Avion : MonoBehaviour
 						if(!isGround())
 						{
 						//Rotation of plane
-						transform.Rotate((float)((PtrAirVeh.q)*dt*(180.0f/(float)Mathf.PI)), 0, 0);
-						transform.Rotate(0, 0, (float)((PtrAirVeh.p)*dt*(180.0f/(float)Mathf.PI)));
-						transform.Rotate(0, (float)((PtrAirVeh.r)*dt*(180.0f/(float)Mathf.PI)), 0);
+						transform.Rotate((float)((PtrAirVeh.q)*dt*RAD_TO_DEG), 0, 0);
+						transform.Rotate(0, 0, (float)((PtrAirVeh.p)*dt*RAD_TO_DEG));
+						transform.Rotate(0, (float)((PtrAirVeh.r)*dt*RAD_TO_DEG), 0);
 							//Change Position of the plane by using the delta time
 							temp = transform.position.z - (PtrAirVeh.Vn * dt * FT_TO_METERS);
 							transform.position = new Vector3( transform.position.x, transform.position.y, (float)temp);
