@@ -110,10 +110,8 @@ public class AircraftConfig : MonoBehaviour
 
     public virtual void initializeCameraPosRot()
     {
-        Vector3 position;
-        position = default(Vector3);
-        Vector3 rotation;
-        rotation = default(Vector3);
+        Vector3 position = default(Vector3);
+        Vector3 rotation = default(Vector3);
         print(aircraftName);
         // Each aircraft name writes five camera poses, so both arrays need at least five slots;
         // any other name leaves them unchanged.

@@ -93,10 +93,8 @@ public class AircraftMaterials : MonoBehaviour
         Color rim4 = new Color(0.3568f, 0.3882f, 0.4274f, 0f);
         Color diffuse5 = new Color(0.8235f, 0.7294f, 0.4784f, 0f);
         Color rim5 = new Color(0.4352f, 0.396f, 0.3176f, 0f);
-        Color diffuseColor;
-        diffuseColor = default(Color);
-        Color rimColor;
-        rimColor = default(Color);
+        Color diffuseColor = default(Color);
+        Color rimColor = default(Color);
         // Only 0 to 5 pick a preset; any other value leaves both colors at default, which is
         // transparent black.
         switch (val)
